@@ -1,0 +1,98 @@
+using System;
+using System.Globalization;
+using System.Threading.Tasks;
+using EvtaNix.ShoppingCenter.BL;
+using EvtaNix.ShoppingCenter.BL.Managers;
+using EvtaNix.Libs.Core;
+
+namespace EvtaNix.ShoppingCenter.Models
+{
+    public static class DataService
+    {
+        
+        public const string KEY_MALL_ITEM = "mall_";
+
+        public static string OS { get; set; }
+
+        /// <summary>
+        /// Returns true when the data cached under prefKey must be fetched again. A missing or
+        /// unreadable local timestamp always means a refresh. A timestamp younger than
+        /// StoredDataTTL minutes means no refresh, without asking the server.
+        /// </summary>
+        public static async Task<bool> DataStoredKeyShouldBeUpdateAsync(string prefKey, string sectionKey, int idCentro = 0)
+		{
+			var dateFormat = "yyyy-MM-dd HH:mm:ss";
+            var localData = DBManager.SharedInstance.GetLocalData(prefKey);
+            if (localData != null && DateTime.TryParseExact(localData.LastModified, dateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dateTimeMemory))
+			{
+				// Age of the cache, measured against the current UTC time. Example: stored 10:00,
+				// now 10:45 and a TTL of 60 give 45 minutes, so no refresh.
+				var timeSpan = DateTime.Now.ToUniversalTime().Subtract(dateTimeMemory);
+				if (timeSpan.TotalMinutes < TSectionManager.SharedInstance.StoredDataTTL)
+				{
+					return false;
+				}
+			}
+			else
+			{
+				return true;
+			}
+			string section = "";
+			// Any failure while reading the server's last-modified time counts as stale data.
+			try
+			{
+				section = await TSectionManager.SharedInstance.GetLastModifiedAsync(sectionKey);
+			}
+			catch
+			{
+				return true;
+			}
+
+			if (string.IsNullOrEmpty(section))
+			{
+                return true;
+			}
+
+			if (DateTime.TryParseExact(section, dateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dateTimeSection))
+			{
+                if (localData != null && DateTime.TryParseExact(localData.LastModified, dateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime datasaved))
+                {
+                    var compared = DateTime.Compare(dateTimeSection, datasaved);
+                    // A server time equal to or later than the stored time means refresh; a tie
+                    // counts as changed.
+                    if (compared == 1 || compared == 0)
+                    {
+                        return true;
+                    }
+                    else
+                    {
+                        // Server data is older than the cache, so the cache gets the current UTC
+                        // time. This restarts the TTL window and skips the server query until it
+                        // runs out.
+                        DBManager.SharedInstance.SaveLocalData(prefKey, DateTime.Now.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss"));
+                    }
+                }
+                else
+                {
+                     return true;
+                }
+
+			}
+			else
+			{
+                return true;
+			}
+			return false;
+		}
+
+        /// <summary>
+        /// Query string for requests, beginning with "?". The deviceId sent is the token built from
+        /// DeviceToken and Salt, not the raw token.
+        /// </summary>
+        public static string GetRequiredParams()
+        {
+            var tokenDevice = Libs.Utils.GenToken(ApplicationManager.SharedCallback.DeviceToken, ApplicationManager.SharedCallback.Salt);
+            return "?appId=" + ApplicationManager.SharedCallback.AppIdentifier + "&appSecret=" + ApplicationManager.SharedCallback.AppSecret + "&appVersione=" + ApplicationManager.FullVersion + "&so=" + OS + "&deviceId=" + tokenDevice + "&deviceInfo=" + ApplicationManager.SharedCallback.DeviceInfo + "&soVersione=" + ApplicationManager.SharedCallback.DeviceVersion + "&id_kumulos=" + ApplicationManager.Preferences.GetPrefString("NotificationUserID", "") + "&cellulare=" + TUser.SharedInstance.Phone;
+        }
+    }
+}
