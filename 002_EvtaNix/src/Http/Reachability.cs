@@ -33,7 +33,7 @@ namespace EvtaNix.Http
                     if(capability != null)
                     {
                         if(capability.HasTransport(TransportType.Wifi))
-                            return NetworkStatus.ReachableViaWiFi;
+                            return NetworkStatus.ReachableViaWiFiNetwork;
 
                         // Any transport other than Wi-Fi, such as Ethernet or Bluetooth, is
                         // reported as carrier data.
@@ -50,7 +50,7 @@ namespace EvtaNix.Http
                     if(activeConnection != null && activeConnection.IsConnected)
                     {
                         if(activeConnection.Type == ConnectivityType.Wifi)
-                            return NetworkStatus.ReachableViaWiFi;
+                            return NetworkStatus.ReachableViaWiFiNetwork;
                         else
                             return NetworkStatus.ReachableViaCarrierDataNetwork;
                     }

@@ -2,6 +2,7 @@ namespace EvtaNix.Libs.Droid;
 
 using System;
 using System.Threading.Tasks;
+using EvtaNix.Libs.Extensions;
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
