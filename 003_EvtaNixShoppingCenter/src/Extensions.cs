@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using EvtaNix.ShoppingCenter.Enums;
-using EvtaNix.WebServer;
 
 namespace EvtaNix.ShoppingCenter
 {

@@ -1,7 +1,5 @@
-using EvtaNix.SYS;
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using static EvtaNix.SYS.TDefinitions;
 namespace EvtaNix.ShoppingCenter;
 
 /// <summary>

@@ -1,10 +1,6 @@
 using System;
 using System.Reactive.Concurrency;
 using EvtaNix.Utils;
-using EvtaNix.ShoppingCenter.Utils;
-using EvtaNix.ShoppingCenter.Utils.Functions;
-using EvtaNix.ShoppingCenter.BL.Managers;
-using EvtaNix.ShoppingCenter.BL;
 
 
 

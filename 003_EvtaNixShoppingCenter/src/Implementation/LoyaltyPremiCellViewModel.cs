@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using EvtaNix.UI;
-using static Enums;
+using EvtaNix.ShoppingCenter.Enums;
 
 namespace EvtaNix.ShoppingCenter.Implementation
 {

@@ -6,7 +6,7 @@ using EvtaNix.Libs.Abstract;
 using EvtaNix.ShoppingCenter.Http.Models;
 using EvtaNix.UI;
 using EvtaNix.Utils;
-using static EvtaNix.ShoppingCenter.Enums;
+using EvtaNix.ShoppingCenter.Enums;
 
 namespace EvtaNix.ShoppingCenter.Managers
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Globalization;
 using System.Threading.Tasks;
-using EvtaNix.ShoppingCenter.BL;
-using EvtaNix.ShoppingCenter.BL.Managers;
 using EvtaNix.Libs.Core;
 
 namespace EvtaNix.ShoppingCenter.Models

@@ -112,6 +112,9 @@ namespace EvtaNix.ShoppingCenter.Models
 
         public void AddLivello(Updater updater, IPage owner, ILabel txt_nome, ILabel txt_punti, string nome, int punti)
         {
+            LevelView level = new LevelView(updater, owner, txt_nome, txt_punti);
+            level.Bind(nome, punti);
+            livelliList.Add(level);
         }
     }
 }

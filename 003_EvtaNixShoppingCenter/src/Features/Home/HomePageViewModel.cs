@@ -5,7 +5,6 @@ using EvtaNix.Libs;
 using EvtaNix.Libs.Abstract;
 using EvtaNix.Libs.Core;
 using EvtaNix.Libs.Models.UI;
-using EvtaNix.ShoppingCenter.Features.Negozio.Models;
 using EvtaNix.ShoppingCenter.Http;
 using EvtaNix.ShoppingCenter.Http.Models;
 using EvtaNix.ShoppingCenter.Libs;

@@ -1,7 +1,5 @@
 using System.Threading.Tasks;
-using EvtaNix.ShoppingCenter.Applications;
 using EvtaNix.ShoppingCenter.Libs;
-using EvtaNix.WebServer;
 using Newtonsoft.Json.Linq;
 
 namespace EvtaNix.ShoppingCenter.Features.Main
@@ -15,11 +13,21 @@ namespace EvtaNix.ShoppingCenter.Features.Main
         private AppInfoDBRepository dBRepository;
 
         /// <summary>
-        /// Always returns null as it stands.
+        /// The service's app info, kept in the database; the kept copy when the service fails, null
+        /// when there is none.
         /// </summary>
         public async Task<AppInfoDataModel> Request()
         {
-            return null;
+            networkRepository ??= new AppInfoNetworkRepository();
+            dBRepository ??= new AppInfoDBRepository();
+
+            var response = await networkRepository.GetData<AppInfoDataModel>();
+            if (response.Success)
+            {
+                dBRepository.Save(response.data);
+                return response.data;
+            }
+            return await dBRepository.GetData<AppInfoDataModel>();
         }
     }
 }
