@@ -181,7 +181,7 @@ namespace EvtaNix.ShoppingCenter.Droid
                 backgroundPath.Dispose();
             backgroundPath = new Path();
             backgroundPath.AddRect(rectF.Left + radius, callStart, rectF.Right - radius, callStart + callWidth, Path.Direction.Cw);
-            for (int i = 0; i <= Values.Count; i++)
+            for (int i = 0; i < Values.Count; i++)
             {
                 backgroundPath.AddCircle(rectF.Left + callSep * i + (radius), rectF.CenterY(), radius, Path.Direction.Cw);
             }

@@ -10,8 +10,6 @@ using FFImageLoading;
 using FFImageLoading.Views;
 using Google.Android.Material.ProgressIndicator;
 using EvtaNix.Libs;
-using EvtaNix.ShoppingCenter.Extensions;
-using IBeaconConfig = EvtaNix.Libs.IBeaconConfig;
 
 namespace EvtaNix.ShoppingCenter.Droid
 {

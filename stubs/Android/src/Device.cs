@@ -99,9 +99,11 @@ namespace AndroidStub
       activity.Caller = caller;
       activity.RequestCode = requestCode;
       prev?.DispatchPause();
+      var cleared = intent.Flags.HasFlag(ActivityFlags.ClearTask) ? stack.ToList() : new List<Activity>();
       stack.Add(activity);
       activity.DispatchCreate();
       prev?.DispatchStop();
+      foreach (var old in cleared) Destroy(old);
     });
 
     internal static void Finish(Activity activity) => Post(() =>

@@ -55,7 +55,7 @@ namespace AndroidStub
     public static int? Id(string kind, string name)
       => Table().TryGetValue(kind, out var m) && m.TryGetValue(name, out var id) ? id : null;
 
-    /// <summary>Text of values/strings.xml by Resource.String id.</summary>
+    /// <summary>Text of the values/*.xml strings by Resource.String id.</summary>
     public static string GetString(int id)
     {
       var name = Name("String", id) ?? throw new Android.Content.Res.Resources.NotFoundException("String resource ID #0x" + id.ToString("x"));
@@ -64,12 +64,13 @@ namespace AndroidStub
 
     public static string GetStringByName(string name)
     {
-      var file = Path.Combine(Folder, "values", "strings.xml");
+      var folder = Path.Combine(Folder, "values");
       Dictionary<string, string> map;
       lock (strings)
-        if (!strings.TryGetValue(file, out map))
-          strings[file] = map = File.Exists(file)
-            ? XDocument.Load(file).Root.Elements("string").ToDictionary(e => (string)e.Attribute("name"), e => Unescape(e.Value))
+        if (!strings.TryGetValue(folder, out map))
+          strings[folder] = map = Directory.Exists(folder)
+            ? Directory.GetFiles(folder, "*.xml").SelectMany(f => XDocument.Load(f).Root.Elements("string"))
+                .ToDictionary(e => (string)e.Attribute("name"), e => Unescape(e.Value))
             : new Dictionary<string, string>();
       return map.TryGetValue(name, out var s) ? s : null;
     }

@@ -9,8 +9,6 @@ using AndroidX.LocalBroadcastManager.Content;
 
 using Newtonsoft.Json;
 using EvtaNix.Libs;
-using EvtaNix.WebServer.API.Media;
-using EvtaNix.WebServer.API.Utils;
 using AndroidX.ViewPager2.Adapter;
 
 namespace EvtaNix.ShoppingCenter.Droid.Features.Prenotazione.Adapters
