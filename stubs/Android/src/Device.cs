@@ -32,7 +32,18 @@ namespace AndroidStub
 
     public override SynchronizationContext CreateCopy() => this;
 
-    /// <summary>Runs posted work on the calling thread until nothing new arrives for <paramref name="quiet"/>.</summary>
+    /// <summary>HTTP requests in flight: the phone is not idle while one is waiting for its answer.</summary>
+    static int network;
+    static readonly System.Diagnostics.ActivityListener networkListener = new System.Diagnostics.ActivityListener
+    {
+      ShouldListenTo = source => source.Name == "System.Net.Http",
+      Sample = (ref System.Diagnostics.ActivityCreationOptions<System.Diagnostics.ActivityContext> _) => System.Diagnostics.ActivitySamplingResult.AllData,
+      ActivityStarted = _ => Interlocked.Increment(ref network),
+      ActivityStopped = _ => Interlocked.Decrement(ref network),
+    };
+    static UiThread() => System.Diagnostics.ActivitySource.AddActivityListener(networkListener);
+
+    /// <summary>Runs posted work on the calling thread until nothing new arrives for <paramref name="quiet"/> and no request is in flight.</summary>
     public void Pump(TimeSpan quiet)
     {
       var oldContext = SynchronizationContext.Current;
@@ -44,7 +55,7 @@ namespace AndroidStub
         while (true)
         {
           while (queue.TryDequeue(out var w)) w.cb(w.state);
-          if (!signal.WaitOne(quiet) && queue.IsEmpty) break;
+          if (!signal.WaitOne(quiet) && queue.IsEmpty && Volatile.Read(ref network) == 0) break;
         }
       }
       finally
