@@ -17,7 +17,7 @@ using Xamarin.GoogleAndroid.Libraries.Places.Widget;
 
 static class Program
 {
-    static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(400);
+    static readonly TimeSpan Quiet = TimeSpan.FromMilliseconds(1000);
 
     static int Main()
     {
@@ -26,7 +26,7 @@ static class Program
         var service = System.Threading.Tasks.Task.Run(() => MallServiceHost.StartAsync(host.Port)).GetAwaiter().GetResult();
 
         Device.Start(new App(), typeof(MainActivity));
-        Device.Pump(Quiet);
+        Settle();
         Print();
 
         string line;
@@ -36,7 +36,7 @@ static class Program
             if (parts.Length == 0) continue;
             if (parts[0] == "quit") break;
             Console.WriteLine("> " + line.Trim());
-            try { Run(parts); Device.Pump(Quiet); }
+            try { Run(parts); Settle(); }
             catch (Exception e) { Console.WriteLine("! " + e.GetType().Name + ": " + e.Message); }
             Print();
         }
@@ -44,6 +44,14 @@ static class Program
         // Off the UI thread, which no longer pumps.
         System.Threading.Tasks.Task.Run(() => service.StopAsync()).Wait();
         return 0;
+    }
+
+    /// <summary>Waits until the app is idle and no spinner turns on screen (at most ten seconds more).</summary>
+    static void Settle()
+    {
+        var until = DateTime.Now.AddSeconds(10);
+        do Device.Pump(Quiet);
+        while (DateTime.Now < until && Device.Walk(Device.Screen).Any(x => x.view is ProgressBar));
     }
 
     static void Run(string[] c)

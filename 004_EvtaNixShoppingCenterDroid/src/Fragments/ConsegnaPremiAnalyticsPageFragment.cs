@@ -55,13 +55,7 @@ namespace EvtaNix.ShoppingCenter.Droid
         protected override View GetItemView(ITableItem item, View convertView, ViewGroup parent)
         {
             View view = convertView;
-            RigaHolder holder = view?.Tag as RigaHolder;
-            if (holder == null)
-            {
-                view = LayoutInflater.From(Context).Inflate(Resource.Layout.item_progressi, parent, false);
-                holder = new RigaHolder(view);
-                view.Tag = holder;
-            }
+            RigaHolder holder = GetHolder(ref view, Resource.Layout.item_progressi, parent, v => new RigaHolder(v));
 
             InfoPremioAnalytics info = ((AnalyticsItem)item).Info;
             holder.Bind(info.Titolo + " (" + info.Campagna + ")", "Vinti: " + info.Vinti,

@@ -85,13 +85,7 @@ namespace EvtaNix.ShoppingCenter.Droid.Fragments
                 return GetLivelliView(livelli, convertView, parent);
 
             View view = convertView;
-            RigaHolder holder = view?.Tag as RigaHolder;
-            if (holder == null)
-            {
-                view = LayoutInflater.From(Context).Inflate(Resource.Layout.item_progressi, parent, false);
-                holder = new RigaHolder(view);
-                view.Tag = holder;
-            }
+            RigaHolder holder = GetHolder(ref view, Resource.Layout.item_progressi, parent, v => new RigaHolder(v));
 
             switch (item)
             {
@@ -119,13 +113,7 @@ namespace EvtaNix.ShoppingCenter.Droid.Fragments
         private View GetLivelliView(ProgressiLivelliItem item, View convertView, ViewGroup parent)
         {
             View view = convertView;
-            LivelliHolder holder = view?.Tag as LivelliHolder;
-            if (holder == null)
-            {
-                view = LayoutInflater.From(Context).Inflate(Resource.Layout.item_progressi_livelli, parent, false);
-                holder = new LivelliHolder(view);
-                view.Tag = holder;
-            }
+            LivelliHolder holder = GetHolder(ref view, Resource.Layout.item_progressi_livelli, parent, v => new LivelliHolder(v));
 
             holder.Bind(item, Activity as IPage);
             return view;

@@ -93,13 +93,7 @@ namespace EvtaNix.ShoppingCenter.Droid.Fragments
         protected override View GetItemView(ITableItem item, View convertView, ViewGroup parent)
         {
             View view = convertView;
-            PremioHolder holder = view?.Tag as PremioHolder;
-            if (holder == null)
-            {
-                view = LayoutInflater.From(Context).Inflate(Resource.Layout.item_premio, parent, false);
-                holder = new PremioHolder(view);
-                view.Tag = holder;
-            }
+            PremioHolder holder = GetHolder(ref view, Resource.Layout.item_premio, parent, v => new PremioHolder(v));
 
             holder.ViewModel.Bind((PremioItemBase)item);
             return view;

@@ -75,14 +75,12 @@ namespace EvtaNix.ShoppingCenter.Droid.Fragments
         protected override View GetItemView(ITableItem item, View convertView, ViewGroup parent)
         {
             View view = convertView;
-            PremioVintoHolder holder = view?.Tag as PremioVintoHolder;
-            if (holder == null)
+            PremioVintoHolder holder = GetHolder(ref view, Resource.Layout.item_premio_vinto, parent, v =>
             {
-                view = LayoutInflater.From(Context).Inflate(Resource.Layout.item_premio_vinto, parent, false);
-                holder = new PremioVintoHolder(view);
-                holder.ViewModel = CreateViewModel(holder);
-                view.Tag = holder;
-            }
+                var created = new PremioVintoHolder(v);
+                created.ViewModel = CreateViewModel(created);
+                return created;
+            });
 
             UpdateLayout(holder.ViewModel, PremioOf(item), Ritirati ? TipoVisualizzazionePremioVintoEnum.Ritirato : TipoVisualizzazionePremioVintoEnum.DaRitirare, Resources.DisplayMetrics.Density);
             return view;

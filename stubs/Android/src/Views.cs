@@ -152,7 +152,12 @@ namespace Android.Views
     public void RequestLayout() { IsLayoutRequested = true; (Parent as View)?.RequestLayout(); }
     public void Invalidate() => InvalidateCount++;
 
-    public virtual void Draw(Canvas canvas) { OnDraw(canvas); DispatchDraw(canvas); }
+    public virtual void Draw(Canvas canvas)
+    {
+      if (backgroundColor.A != 0) canvas.Operations.Add("background " + backgroundColor);
+      OnDraw(canvas);
+      DispatchDraw(canvas);
+    }
     protected virtual void OnDraw(Canvas canvas) { }
     protected virtual void DispatchDraw(Canvas canvas) { }
 

@@ -51,6 +51,20 @@ namespace EvtaNix.Libs.Droid
         protected abstract View GetItemView(ITableItem item, View convertView, ViewGroup parent);
 
         /// <summary>
+        /// The holder kept in the row view's Tag; a view without one is inflated from the layout.
+        /// </summary>
+        protected THolder GetHolder<THolder>(ref View view, int layoutResId, ViewGroup parent, Func<View, THolder> create)
+            where THolder : Java.Lang.Object
+        {
+            if (view?.Tag is THolder holder)
+                return holder;
+            view = LayoutInflater.From(Context).Inflate(layoutResId, parent, false);
+            holder = create(view);
+            view.Tag = holder;
+            return holder;
+        }
+
+        /// <summary>
         /// Text that Search looks into; null keeps the row whatever is searched.
         /// </summary>
         protected virtual string GetSearchText(ITableItem item)
