@@ -116,12 +116,6 @@ namespace EvtaNix.ShoppingCenter
                 });
         }
 
-        public void DeleteUser()
-        {
-            lock (sync)
-                Connection.Execute("DELETE FROM TUser");
-        }
-
         public TMall GetMall()
         {
             lock (sync)

@@ -113,14 +113,12 @@ namespace EvtaNix.ShoppingCenter
     public class TAwardSection
     {
         public string Titolo { get; private set; }
-        public string Tooltip { get; private set; }
         public CollectAndWinHomeSectionTypeEnum TipoPremioSection { get; private set; }
         public List<TAward> AwardList { get; } = new List<TAward>();
 
         public TAwardSection(InfoAwardSection section)
         {
             Titolo = section.titolo;
-            Tooltip = section.tooltip;
             TipoPremioSection = Enum.Parse<CollectAndWinHomeSectionTypeEnum>(section.tipologia, true);
             foreach (InfoAward award in section.premi ?? new InfoAward[0])
                 AwardList.Add(new TAward(award, TipoPremioSection));

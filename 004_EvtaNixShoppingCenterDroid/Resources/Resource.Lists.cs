@@ -48,10 +48,6 @@ namespace EvtaNix.ShoppingCenter.Droid
             public const int txt_liste_indietro = 0x7f0c1001;
             public const int txt_liste_aggiorna = 0x7f0c1002;
             public const int txt_liste_cerca = 0x7f0c1003;
-            public const int txt_liste_premi = 0x7f0c1004;
-            public const int txt_liste_progressi = 0x7f0c1005;
-            public const int txt_liste_consegna = 0x7f0c1006;
-            public const int txt_liste_prenotazioni = 0x7f0c1007;
             public const int txt_tab_attivi = 0x7f0c1008;
             public const int txt_tab_prossimi = 0x7f0c1009;
             public const int txt_tab_scaduti = 0x7f0c100a;

@@ -16,8 +16,6 @@ namespace EvtaNix.ShoppingCenter.Droid
 
         protected virtual int LayoutResId { get; set; }
 
-        public ShoppingCenterPageBase Page => Activity as ShoppingCenterPageBase;
-
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             View view = inflater.Inflate(LayoutResId, container, false);

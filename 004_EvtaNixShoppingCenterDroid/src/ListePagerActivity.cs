@@ -53,7 +53,7 @@ namespace EvtaNix.ShoppingCenter.Droid
             switch (Intent?.GetStringExtra(EXTRA_PAGER))
             {
                 case PAGER_PROGRESSI:
-                    SetToolBar(GetString(X.String.txt_liste_progressi), null, true);
+                    SetToolBar(GetString(X.String.txt_progressi), null, true);
                     var progressi = new LoyaltyProgressiPagerAdapter(this, CampaignId(TCampaign.TipoCampagnaEnum.Loyalty));
                     progressi.OnScrollStart += Pager_OnScrollStart;
                     progressi.OnScrollStop += Pager_OnScrollStop;
@@ -61,7 +61,7 @@ namespace EvtaNix.ShoppingCenter.Droid
                     tabs = new int[] { X.String.txt_tab_risultati, X.String.txt_tab_da_ritirare, X.String.txt_tab_ritirati };
                     break;
                 case PAGER_CONSEGNA:
-                    SetToolBar(GetString(X.String.txt_liste_consegna), null, true);
+                    SetToolBar(GetString(X.String.txt_consegna_premi), null, true);
                     var consegna = new ConsegnaPremiPagerAdapter(this);
                     consegna.OnScrollStart += Pager_OnScrollStart;
                     consegna.OnScrollStop += Pager_OnScrollStop;
@@ -70,13 +70,13 @@ namespace EvtaNix.ShoppingCenter.Droid
                     txtSearch.Visibility = ViewStates.Visible;
                     break;
                 case PAGER_PRENOTAZIONI:
-                    SetToolBar(GetString(X.String.txt_liste_prenotazioni), null, true);
+                    SetToolBar(GetString(X.String.txt_prenotazioni), null, true);
                     var prenotazioni = new PrenotazioneStoricoPagerAdapter(this, CampaignId(TCampaign.TipoCampagnaEnum.Prenotazione));
                     (pagerAdapter, refresh, disposeAdapter) = (prenotazioni, prenotazioni.Refresh, prenotazioni.DisposeEx);
                     tabs = new int[] { X.String.txt_tab_da_ritirare, X.String.txt_tab_ritirati };
                     break;
                 default:
-                    SetToolBar(GetString(X.String.txt_liste_premi), null, true);
+                    SetToolBar(GetString(X.String.txt_catalogo_premi), null, true);
                     TCampaign campaign = TMallManager.GetStoredCampaignForMall(TMallManager.MallId, TCampaign.TipoCampagnaEnum.Loyalty);
                     // Upcoming awards get their tab while the campaign has not ended.
                     TDateTime fine = ValidateUtils.TDateTimeFromString(campaign?.Info?.dataFinePartecipazione, new string[] { "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd" });

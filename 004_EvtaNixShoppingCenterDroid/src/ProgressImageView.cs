@@ -16,7 +16,7 @@ namespace EvtaNix.ShoppingCenter.Droid
         private Paint spinnerPaint;
         private int placeholderResId;
 
-        public bool IsLoading { get; private set; }
+        private bool IsLoading { get; set; }
 
         public ProgressImageView(Context context) : base(context)
         {

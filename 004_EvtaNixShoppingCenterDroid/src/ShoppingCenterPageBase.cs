@@ -1,5 +1,7 @@
 using EvtaNix.Http;
 using EvtaNix.UI;
+using EvtaNix.Libs.DataLayer;
+using static EvtaNix.Utils.Enums;
 
 namespace EvtaNix.ShoppingCenter.Droid
 {
@@ -21,17 +23,13 @@ namespace EvtaNix.ShoppingCenter.Droid
             if (response != null && response.Success)
                 return true;
 
-            string message;
-            if (response == null || response.e != null)
-                message = GetString(Resource.String.msg_errore_generico);
-            else if (response.NoConnection || response.Timeout)
-                message = GetString(Resource.String.msg_no_connessione);
-            else if (response.Maintenance)
-                message = GetString(Resource.String.msg_manutenzione);
-            else if (!string.IsNullOrEmpty(response.Header?.message))
-                message = response.Header.message;
-            else
-                message = GetString(Resource.String.msg_errore_generico);
+            string message = WebClientManager.GetConnectionResponse(response) switch
+            {
+                ConnectionResponse.NoConnection => GetString(Resource.String.msg_no_connessione),
+                ConnectionResponse.Maintenance => GetString(Resource.String.msg_manutenzione),
+                ConnectionResponse.Success when !string.IsNullOrEmpty(response.Header?.message) => response.Header.message,
+                _ => GetString(Resource.String.msg_errore_generico)
+            };
 
             ShowAlert(message, alertTag);
 

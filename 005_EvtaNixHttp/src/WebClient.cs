@@ -36,9 +36,9 @@ namespace EvtaNix.Http
 
         public IWSAuthorization Auth { get; set; }
 
-        public string DataPropertyName { get; set; } = "data";
+        private const string DataPropertyName = "data";
 
-        public string TokenPropertyName { get; set; } = "token";
+        private const string TokenPropertyName = "token";
 
         private class Envelope : WSHeaderResponseEntity
         {
@@ -114,6 +114,7 @@ namespace EvtaNix.Http
                 response.ContentJSon = await message.Content.ReadAsStringAsync();
                 var envelope = string.IsNullOrWhiteSpace(response.ContentJSon) ? null
                     : JsonConvert.DeserializeObject<Envelope>(response.ContentJSon, Settings(new CustomDataContractResolver(DataPropertyName)));
+                response.Data = new T[0];
                 if (envelope != null)
                 {
                     response.Header = new WSHeaderResponseEntity { api_version = envelope.api_version, success = envelope.success, status_code = envelope.status_code, message = envelope.message };
@@ -122,20 +123,18 @@ namespace EvtaNix.Http
                     {
                         JArray array => array.ToObject<T[]>(),
                         JObject item => new[] { item.ToObject<T>() },
-                        _ => new T[0]
+                        _ => response.Data
                     };
                 }
                 response.Success = message.IsSuccessStatusCode && (envelope == null || envelope.success);
             }
-            catch (TaskCanceledException e)
+            catch (TaskCanceledException)
             {
                 response.Timeout = true;
-                response.e = e;
             }
-            catch (HttpRequestException e)
+            catch (HttpRequestException)
             {
                 response.NoConnection = true;
-                response.e = e;
             }
             return response;
         }

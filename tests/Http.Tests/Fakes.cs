@@ -89,6 +89,9 @@ namespace EvtaNix.Tests
                         if (auth == "Bearer " + Token) json = Reply(true, "{\"value\":\"secret\"}");
                         else { status = 401; json = Reply(false, null); }
                         break;
+                    case "/empty":
+                        json = "";
+                        break;
                     case "/file":
                         bytes = Enumerable.Range(0, 20000).Select(i => (byte)i).ToArray();
                         break;

@@ -57,10 +57,13 @@ namespace EvtaNix.Tests
         }
 
         [Fact]
-        public async Task Get_ArrayDataBecomesAllItems()
+        public async Task Get_ArrayDataBecomesAllItems_EmptyBodyNoItems()
         {
             var response = await manager.Get("list");
             Assert.Equal(new[] { "a", "b" }, Array.ConvertAll(response.Data, i => i.value));
+            var empty = await manager.Get("empty");
+            Assert.True(empty.Success);
+            Assert.Empty(empty.Data);
         }
 
         [Fact]
@@ -98,11 +101,15 @@ namespace EvtaNix.Tests
         }
 
         [Fact]
-        public async Task ThrownRequest_LandsInE()
+        public async Task ThrownRequest_LandsInE_RefusedConnectionIsNoConnection()
         {
             var response = await new Manager("not a url/").Get("echo");
             Assert.NotNull(response.e);
             Assert.Equal(ConnectionResponse.Exception, WebClientManager.GetConnectionResponse(response));
+
+            var refused = await new Manager("http://localhost:1/").Get("echo");
+            Assert.True(refused.NoConnection);
+            Assert.Equal(ConnectionResponse.NoConnection, WebClientManager.GetConnectionResponse(refused));
         }
 
         [Fact]

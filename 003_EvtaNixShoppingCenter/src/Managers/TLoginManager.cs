@@ -41,13 +41,6 @@ namespace EvtaNix.ShoppingCenter
             return response;
         }
 
-        public static void Logout()
-        {
-            DBManager.SharedInstance.DeleteUser();
-            ApplicationManager.Token = "";
-            TUser.SharedInstance = new TUser();
-        }
-
         /// <summary>
         /// Sends the profile and consents of the stored user; the reply's profile is stored.
         /// </summary>

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Android.OS;
 using Android.Views;
-using EvtaNix.Http;
-using EvtaNix.Libs.Core;
 using EvtaNix.Libs.Droid;
 using EvtaNix.ShoppingCenter.Droid.Fragments;
 using EvtaNix.ShoppingCenter.Http.Models;
@@ -24,21 +22,12 @@ namespace EvtaNix.ShoppingCenter.Droid
 
         protected override async Task<List<ITableItem>> LoadItemsAsync()
         {
-            WSResponseEntity<InfoConsegnaPremioAnalytics> response = null;
-            try
-            {
-                response = await Task.Run(() => TSectionManager.SharedInstance.RequestConsegnaPremiAnalytics());
-            }
-            catch (Exception ex)
-            {
-                ApplicationManager.SendCrashReport(ex);
-            }
-
-            if (!LoadDataResponse(response))
+            InfoConsegnaPremioAnalytics[] data = await RequestDataAsync(() => TSectionManager.SharedInstance.RequestConsegnaPremiAnalytics());
+            if (data == null)
                 return null;
 
             List<ITableItem> items = new List<ITableItem>();
-            foreach (InfoConsegnaPremioAnalytics page in response.Data)
+            foreach (InfoConsegnaPremioAnalytics page in data)
             {
                 foreach (InfoPremioAnalytics info in page.data ?? new InfoPremioAnalytics[0])
                     items.Add(new AnalyticsItem { Info = info });

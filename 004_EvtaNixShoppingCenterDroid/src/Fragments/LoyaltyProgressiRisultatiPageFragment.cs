@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using EvtaNix.Http;
-using EvtaNix.Libs.Core;
 using EvtaNix.Libs.Droid;
 using EvtaNix.ShoppingCenter.Http.Models;
 using EvtaNix.ShoppingCenter.Models;
@@ -32,28 +30,17 @@ namespace EvtaNix.ShoppingCenter.Droid.Fragments
         protected override async Task<List<ITableItem>> LoadItemsAsync()
         {
             int campaignId = Arguments.GetInt(ARG_CAMPAIGN);
-            WSResponseEntity<InfoAccumuloPunti> punti = null;
-            WSResponseEntity<InfoPremioVinto> daRitirare = null;
-            WSResponseEntity<InfoPremioVinto> ritirati = null;
-            try
-            {
-                punti = await Task.Run(() => TSectionManager.SharedInstance.RequestAccumuloPunti(campaignId));
-                daRitirare = await Task.Run(() => TSectionManager.SharedInstance.RequestPremiVinti(campaignId, false));
-                ritirati = await Task.Run(() => TSectionManager.SharedInstance.RequestPremiVinti(campaignId, true));
-            }
-            catch (Exception ex)
-            {
-                ApplicationManager.SendCrashReport(ex);
-            }
-
-            if (!LoadDataResponse(punti) || !LoadDataResponse(daRitirare) || !LoadDataResponse(ritirati))
+            InfoAccumuloPunti[] punti = await RequestDataAsync(() => TSectionManager.SharedInstance.RequestAccumuloPunti(campaignId));
+            InfoPremioVinto[] daRitirare = punti == null ? null : await RequestDataAsync(() => TSectionManager.SharedInstance.RequestPremiVinti(campaignId, false));
+            InfoPremioVinto[] ritirati = daRitirare == null ? null : await RequestDataAsync(() => TSectionManager.SharedInstance.RequestPremiVinti(campaignId, true));
+            if (ritirati == null)
                 return null;
 
             List<ITableItem> items = new List<ITableItem>();
-            if (punti.Data.Length == 0)
+            if (punti.Length == 0)
                 return items;
 
-            InfoAccumuloPunti info = punti.Data[0];
+            InfoAccumuloPunti info = punti[0];
             TCampaign campaign = TMallManager.GetStoredCampaignForMall(TMallManager.MallId, TCampaign.TipoCampagnaEnum.Loyalty);
 
             items.Add(new ProgressiPuntiItem { Punti = info.punti, Utilizzati = info.puntiUtilizzati });
@@ -70,7 +57,7 @@ namespace EvtaNix.ShoppingCenter.Droid.Fragments
                 });
             }
 
-            items.Add(new ProgressiPremiItem { Premi = daRitirare.Data.Length + ritirati.Data.Length, DaRitirare = daRitirare.Data.Length });
+            items.Add(new ProgressiPremiItem { Premi = daRitirare.Length + ritirati.Length, DaRitirare = daRitirare.Length });
 
             items.Add(new ProgressiGiocateItem { Giocate = info.partecipazioniIstantanee, Fatte = info.partecipazioniIstantaneeFatte });
             items.Add(new ProgressiEstrazioniItem { Partecipazioni = info.partecipazioniEstrazioneFinale });
@@ -176,7 +163,7 @@ namespace EvtaNix.ShoppingCenter.Droid.Fragments
         }
 
         /// <summary>
-        /// Level image: the levels not reached yet are dimmed.
+        /// Level image: a level given the state Posteriore (not reached yet) is dimmed.
         /// </summary>
         private class LevelImage : LoyaltyProgressiLivelliViewModel.Updater
         {

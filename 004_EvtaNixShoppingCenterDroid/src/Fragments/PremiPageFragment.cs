@@ -5,8 +5,6 @@ using Android.Graphics;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using EvtaNix.Http;
-using EvtaNix.Libs.Core;
 using EvtaNix.Libs.Droid;
 using EvtaNix.Libs.Extensions;
 using EvtaNix.ShoppingCenter.Enums;
@@ -40,24 +38,15 @@ namespace EvtaNix.ShoppingCenter.Droid.Fragments
 
         protected override async Task<List<ITableItem>> LoadItemsAsync()
         {
-            WSResponseEntity<InfoAwardListResult> response = null;
-            try
-            {
-                response = await Task.Run(() => TSectionManager.SharedInstance.RequestAwardList(TUser.SharedInstance.UserId, Arguments.GetInt(ARG_CAMPAIGN)));
-            }
-            catch (Exception ex)
-            {
-                ApplicationManager.SendCrashReport(ex);
-            }
-
-            if (!LoadDataResponse(response))
+            InfoAwardListResult[] data = await RequestDataAsync(() => TSectionManager.SharedInstance.RequestAwardList(TUser.SharedInstance.UserId, Arguments.GetInt(ARG_CAMPAIGN)));
+            if (data == null)
                 return null;
 
             List<ITableItem> items = new List<ITableItem>();
-            if (response.Data.Length == 0 || response.Data[0].sezioni == null)
+            if (data.Length == 0 || data[0].sezioni == null)
                 return items;
 
-            foreach (InfoAwardSection section in response.Data[0].sezioni)
+            foreach (InfoAwardSection section in data[0].sezioni)
             {
                 foreach (TAward award in new TAwardSection(section).AwardList)
                 {

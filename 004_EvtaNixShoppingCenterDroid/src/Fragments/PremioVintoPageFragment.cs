@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Android.OS;
 using Android.Views;
 using EvtaNix.Http;
-using EvtaNix.Libs.Core;
 using EvtaNix.Libs.Droid;
 using EvtaNix.Libs.Models;
 using EvtaNix.ShoppingCenter.Enums;
@@ -42,21 +41,12 @@ namespace EvtaNix.ShoppingCenter.Droid.Fragments
 
         protected override async Task<List<ITableItem>> LoadItemsAsync()
         {
-            WSResponseEntity<InfoPremioVinto> response = null;
-            try
-            {
-                response = await Task.Run(RequestAsync);
-            }
-            catch (Exception ex)
-            {
-                ApplicationManager.SendCrashReport(ex);
-            }
-
-            if (!LoadDataResponse(response))
+            InfoPremioVinto[] data = await RequestDataAsync(RequestAsync);
+            if (data == null)
                 return null;
 
             List<ITableItem> items = new List<ITableItem>();
-            foreach (InfoPremioVinto info in response.Data)
+            foreach (InfoPremioVinto info in data)
             {
                 if (Ritirati)
                     items.Add(new PremioVintoRitiratoTableItem { Premio = new TPremioVinto(info) });

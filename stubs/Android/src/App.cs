@@ -35,7 +35,7 @@ namespace Android.App
   {
     public Application() { }
     public Application(IntPtr javaReference, Runtime.JniHandleOwnership transfer) { }
-    public static new Context Context => Device.App;
+    public static Context Context => Device.App;
     public override Context ApplicationContext => this;
     public virtual void OnCreate() { }
   }

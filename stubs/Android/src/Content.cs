@@ -11,8 +11,13 @@ namespace Android.Content
 {
   public enum FileCreationMode { Private = 0 }
 
+  [Flags]
+  public enum ActivityFlags { NewTask = 0x10000000, ClearTop = 0x04000000, ClearTask = 0x00008000 }
+
   public abstract partial class Context : Java.Lang.Object
   {
+    /// <summary>The app's package: the namespace of its Application class, in lower case.</summary>
+    public virtual string PackageName => (Device.App?.GetType().Namespace ?? "app").ToLowerInvariant();
     public const string ConnectivityService = "connectivity";
     public const string InputMethodService = "input_method";
     public const string LayoutInflaterService = "layout_inflater";
@@ -50,6 +55,9 @@ namespace Android.Content
 
   public partial class Intent : Java.Lang.Object
   {
+    public ActivityFlags Flags { get; private set; }
+    public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
+    public bool GetBooleanExtra(string name, bool defaultValue) => Extras?.GetBoolean(name, defaultValue) ?? defaultValue;
     public Intent() { }
     public Intent(string action) { Action = action; }
     public Intent(Context packageContext, Type type) { ComponentType = type; }
@@ -239,6 +247,12 @@ namespace Android.Content.Res
 
 namespace Android.Util
 {
+  /// <summary>The system log: lines go to standard error.</summary>
+  public static partial class Log
+  {
+    public static int Error(string tag, string msg) { Console.Error.WriteLine("E/" + tag + ": " + msg); return 0; }
+  }
+
   public partial interface IAttributeSet
   {
     int AttributeCount { get; }
@@ -290,8 +304,12 @@ namespace Android.OS
 
   public static partial class Build
   {
+    public static string Manufacturer = "AndroidStub";
+    public static string Model = Environment.MachineName;
+
     public static partial class VERSION
     {
+      public static string Release = "13";
       /// <summary>The API level the phone reports; settable so older-level paths can run.</summary>
       public static BuildVersionCodes SdkInt = BuildVersionCodes.Tiramisu;
     }

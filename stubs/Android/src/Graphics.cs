@@ -86,6 +86,8 @@ namespace Android.Graphics
   public partial class Canvas : Java.Lang.Object
   {
     public List<string> Operations { get; } = new List<string>();
+    public void DrawText(string text, float x, float y, Paint paint)
+      => Operations.Add(string.Create(System.Globalization.CultureInfo.InvariantCulture, $"text({x:0.#},{y:0.#}) \"{text}\""));
     public void DrawPath(Path path, Paint paint) => Operations.Add($"path {path} {paint?.Color}");
     public void DrawCircle(float cx, float cy, float radius, Paint paint)
       => Operations.Add(string.Create(CultureInfo.InvariantCulture, $"circle({cx:0.#},{cy:0.#},{radius:0.#}) {paint?.Color}"));

@@ -67,12 +67,14 @@ namespace FFImageLoading.Work
     /// <summary>Fetches and decodes the image, sets it on the view and reports Success or Error; a cancelled load reports nothing.</summary>
     public async Task IntoAsync(ImageView view)
     {
+      // A new load for the view replaces the one still running; the result comes back on the caller's thread.
+      if (service.Loads.TryGetValue(view, out var previous)) previous.Cancel();
       var cts = new CancellationTokenSource();
       service.Loads.AddOrUpdate(view, cts);
       Bitmap bitmap;
       try
       {
-        var bytes = await Fetch(cts.Token).ConfigureAwait(false);
+        var bytes = await Fetch(cts.Token);
         bitmap = BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length) ?? throw new InvalidDataException("Not an image: " + path);
       }
       catch (OperationCanceledException) when (cts.IsCancellationRequested) { return; }

@@ -1,7 +1,11 @@
-// Stands in for the Android platform: View, ViewGroup, ViewTreeObserver, LayoutInflater, animations, input method.
+// Stands in for the Android platform: View, ViewGroup, ViewTreeObserver, LayoutInflater, animations, input method, WebView.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Android.Content;
 using Android.Graphics;
 using Android.OS;
@@ -151,6 +155,15 @@ namespace Android.Views
 
     public void RequestLayout() { IsLayoutRequested = true; (Parent as View)?.RequestLayout(); }
     public void Invalidate() => InvalidateCount++;
+
+    Color backgroundColor = Color.Transparent;
+
+    /// <summary>Fills the view with one colour; the screen is drawn again.</summary>
+    public void SetBackgroundColor(Color color)
+    {
+      backgroundColor = color;
+      Invalidate();
+    }
 
     public virtual void Draw(Canvas canvas)
     {
@@ -326,6 +339,40 @@ namespace Android.Views.InputMethods
       if (windowToken == null || !IsAcceptingText) return false;
       IsAcceptingText = false;
       return true;
+    }
+  }
+}
+
+namespace Android.Webkit
+{
+  /// <summary>A web page: LoadUrl fetches it over HTTP off the UI thread; once loaded it draws the page's text.</summary>
+  public partial class WebView : Views.View
+  {
+    string text;
+
+    public WebView(Content.Context context) : base(context) { }
+    public WebView(Content.Context context, Util.IAttributeSet attrs) : base(context, attrs) { }
+
+    public string Url { get; private set; }
+
+    public void LoadUrl(string url)
+    {
+      Url = url;
+      Task.Run(async () =>
+      {
+        using var http = new HttpClient();
+        return await http.GetStringAsync(url);
+      }).ContinueWith(t => Device.Post(() =>
+      {
+        // The page as a reader sees it: tags dropped, entities decoded, blanks collapsed.
+        text = t.IsFaulted ? "Web page not available" : Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(t.Result, "<[^>]*>", " ")), @"\s+", " ").Trim();
+        Invalidate();
+      }));
+    }
+
+    protected override void OnDraw(Graphics.Canvas canvas)
+    {
+      if (text != null) canvas.DrawText(text, 0, 0, null);
     }
   }
 }

@@ -5,6 +5,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using EvtaNix.Http;
+using EvtaNix.Libs.Core;
 using EvtaNix.Libs.Extensions;
 using EvtaNix.UI;
 using Fragment = AndroidX.Fragment.App.Fragment;
@@ -134,6 +135,24 @@ namespace EvtaNix.Libs.Droid
 
             loadedItems = items ?? new List<ITableItem>();
             ShowItems();
+        }
+
+        /// <summary>
+        /// The data of the request's reply; null when it threw or LoadDataResponse refused it.
+        /// </summary>
+        protected async Task<T[]> RequestDataAsync<T>(Func<Task<WSResponseEntity<T>>> request) where T : IWSInfoEntity
+        {
+            WSResponseEntity<T> response = null;
+            try
+            {
+                response = await request();
+            }
+            catch (Exception ex)
+            {
+                ApplicationManager.SendCrashReport(ex);
+            }
+
+            return LoadDataResponse(response) ? response.Data : null;
         }
 
         protected bool LoadDataResponse<T>(WSResponseEntity<T> response) where T : IWSInfoEntity
