@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
+using EvtaNix.Utils;
 using EvtaNix.Http;
 using EvtaNix.ShoppingCenter.Enums;
 using EvtaNix.ShoppingCenter.Http.Models;
@@ -70,11 +70,12 @@ namespace EvtaNix.ShoppingCenter
             get
             {
                 string[] formats = { "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd" };
-                if (!DateTime.TryParseExact(Info.dataInizioPartecipazione, formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime inizio)
-                    || !DateTime.TryParseExact(Info.dataFinePartecipazione, formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime fine))
+                DateTime? inizio = ValidateUtils.TDateTimeFromString(Info.dataInizioPartecipazione, formats)?.DateTime;
+                DateTime? fine = ValidateUtils.TDateTimeFromString(Info.dataFinePartecipazione, formats)?.DateTime;
+                if (inizio == null || fine == null)
                     return "";
-                return "dal " + EvtaNix.Libs.Utils.CreateItalianDateString(inizio.Day.ToString(), inizio.Month.ToString(), inizio.Year.ToString())
-                    + " al " + EvtaNix.Libs.Utils.CreateItalianDateString(fine.Day.ToString(), fine.Month.ToString(), fine.Year.ToString());
+                return "dal " + EvtaNix.Libs.Utils.CreateItalianDateString(inizio.Value.Day.ToString(), inizio.Value.Month.ToString(), inizio.Value.Year.ToString())
+                    + " al " + EvtaNix.Libs.Utils.CreateItalianDateString(fine.Value.Day.ToString(), fine.Value.Month.ToString(), fine.Value.Year.ToString());
             }
         }
 

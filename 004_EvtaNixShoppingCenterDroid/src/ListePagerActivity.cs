@@ -144,8 +144,6 @@ namespace EvtaNix.ShoppingCenter.Droid
         /// </summary>
         public bool LoadDataResponse<T>(WSResponseEntity<T> response) where T : IWSInfoEntity
         {
-            if (response != null && response.Success && response.Data != null)
-                return true;
             return CheckResponse(response, true);
         }
 
