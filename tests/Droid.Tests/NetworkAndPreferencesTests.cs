@@ -47,7 +47,7 @@ namespace Droid.Tests
         }
 
         [Fact]
-        public void Preferences_StoreAndReadBackEachKind_InTheFile()
+        public void Preferences_StoreAndReadBackEachKind_AfterReopening()
         {
             var prefs = new PreferencesCallback(new Application().GetSharedPreferences("p", Android.Content.FileCreationMode.Private));
             prefs.SetPrefString("s", "ciao");
@@ -59,7 +59,8 @@ namespace Droid.Tests
             Assert.Equal(42, prefs.GetPrefInt("i"));
             Assert.Equal(new[] { 3, 5 }, Sorted(prefs.GetPrefIntArray("a")));
             Assert.True(prefs.GetPrefBool("b"));
-            Assert.Contains("ciao", File.ReadAllText(Path.Combine(home, "shared_prefs", "p.json")));
+            var reopened = new PreferencesCallback(new Application().GetSharedPreferences("p", Android.Content.FileCreationMode.Private));
+            Assert.Equal(42, reopened.GetPrefInt("i"));
         }
 
         [Fact]
