@@ -43,7 +43,6 @@ namespace EvtaNix.ShoppingCenter
         public bool ConsensoProfilazione { get; set; }
         public bool IsConsensoMarketingDaRinnovare { get; set; }
         public bool IsConsensoProfilazioneDaRinnovare { get; set; }
-        public bool IsAccountConsegnaPremi { get; set; }
 
         /// <summary>
         /// The first of the user's names.
@@ -73,7 +72,6 @@ namespace EvtaNix.ShoppingCenter
             ConsensoProfilazione = info.consensoProfilazione;
             IsConsensoMarketingDaRinnovare = info.isConsensoMarketingDaRinnovare;
             IsConsensoProfilazioneDaRinnovare = info.isConsensoProfilazioneDaRinnovare;
-            IsAccountConsegnaPremi = info.isAccountConsegnaPremi;
         }
     }
 }

@@ -14,10 +14,10 @@ namespace EvtaNix.Libs.Droid
 {
     /// <summary>
     /// List page shared by the tab fragments: the rows come from LoadItemsAsync, the replies are
-    /// judged through IResponse (DataResponse, else the hosting activity), Search narrows the loaded
+    /// judged through the hosting activity's IResponse, Search narrows the loaded
     /// rows and Refresh loads them again. An empty reply shows an empty list.
     /// </summary>
-    public abstract class GenericListFragment : Fragment, IOnScrollChangeListenerCompat, IOnTableItemClickListener
+    public abstract class GenericListFragment : Fragment, IOnScrollChangeListenerCompat
     {
         public interface IResponse
         {
@@ -35,8 +35,6 @@ namespace EvtaNix.Libs.Droid
         private int loadCount;
         private bool scrolling;
         private ListenScrollChangesHelper scrollHelper;
-
-        public IResponse DataResponse { get; set; }
 
         public event EventHandler OnScrollStart;
         public event EventHandler OnScrollStop;
@@ -157,7 +155,7 @@ namespace EvtaNix.Libs.Droid
 
         protected bool LoadDataResponse<T>(WSResponseEntity<T> response) where T : IWSInfoEntity
         {
-            IResponse target = DataResponse ?? Activity as IResponse;
+            IResponse target = Activity as IResponse;
             if (target != null)
                 return target.LoadDataResponse(response);
 
@@ -178,10 +176,6 @@ namespace EvtaNix.Libs.Droid
             }
 
             adapter.SetItems(shown);
-        }
-
-        public virtual void OnItemClick(ITableItem item)
-        {
         }
 
         public void OnScrollChange(View v, int scrollX, int scrollY, int oldScrollX, int oldScrollY)
@@ -205,7 +199,6 @@ namespace EvtaNix.Libs.Droid
         public class ListAdapter : AdapterBase
         {
             private GenericListFragment owner;
-            private Dictionary<View, OnClickEventListener> clickListeners = new Dictionary<View, OnClickEventListener>();
 
             public ListAdapter(GenericListFragment owner) : base(owner.Context, 0, new List<ITableItem>())
             {
@@ -223,21 +216,11 @@ namespace EvtaNix.Libs.Droid
                 ITableItem item = ItemList[position];
                 View view = owner.GetItemView(item, convertView, parent);
                 AddView(view);
-
-                // Row taps reach the page as the row's item; a reused row drops its old listener.
-                if (clickListeners.TryGetValue(view, out OnClickEventListener old))
-                    old.DisposeEx();
-                clickListeners[view] = new OnClickEventListener(item, owner);
-                view.SetOnClickListener(clickListeners[view]);
-
                 return view;
             }
 
             public override void DisposeEx()
             {
-                foreach (OnClickEventListener listener in clickListeners.Values)
-                    listener.DisposeEx();
-                clickListeners.Clear();
                 owner = null;
 
                 base.DisposeEx();
