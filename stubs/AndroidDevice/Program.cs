@@ -1,9 +1,8 @@
 // Stands in for the phone: starts the mall service stand-in and the app on the Android stand-in,
-// then reads one command a line and prints the screen after each.
+// then reads one command a line and prints the screen, laid out, after each.
 using System;
 using System.Linq;
 using Android.Content;
-using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Widget;
 using AndroidStub;
@@ -88,17 +87,14 @@ static class Program
         if (view is ImageView image && image.Drawable != null)
             s += image.Drawable is BitmapDrawable b ? " [bitmap " + b.Bitmap.Width + "x" + b.Bitmap.Height + "]"
                 : " [" + (ResourceTable.Name("Drawable", image.Drawable.ResourceId) ?? "image") + "]";
-        if (!(view is Android.Views.ViewGroup))
-        {
-            var canvas = new Canvas();
-            view.Draw(canvas);
-            if (canvas.Operations.Count > 0) s += " {" + string.Join("; ", canvas.Operations) + "}";
-        }
+        var drawing = Device.Drawing(view);
+        if (drawing.Count > 0) s += " {" + string.Join("; ", drawing) + "}";
         return s;
     }
 
     static void Print()
     {
+        Device.LayOut();
         Console.WriteLine("== " + (Device.TopDialog != null ? "[dialog] " : "") + Device.TopActivity?.Title);
         foreach (var (view, depth) in Device.Walk(Device.Screen))
             Console.WriteLine(new string(' ', depth * 2) + Device.Describe(view).Replace("\n", "\\n") + Drawn(view));

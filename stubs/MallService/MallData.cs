@@ -145,6 +145,13 @@ namespace EvtaNix.MallService
 
         public SeedCampaign Campaign(int id) => Campagne.FirstOrDefault(c => c.Id == id);
 
+        /// <summary>Every image path the seed names.</summary>
+        public IEnumerable<string> Immagini() => Campagne.SelectMany(c => c.ImgInfografica.Append(c.Img)
+            .Concat(c.Sezioni.SelectMany(s => s.Premi).Select(p => p.ImgPremio))).Concat(PremiVinti.Select(p => p.ImgPremio));
+
+        /// <summary>A seed image path as a full URL on the service's address.</summary>
+        private static string Url(string host, string path) => path == null ? null : host + path;
+
         public object UserInfo(SeedUser u) => new
         {
             id = u.Id,
@@ -175,24 +182,24 @@ namespace EvtaNix.MallService
         public int GadgetDisponibili(SeedCampaign c) =>
             Math.Max(0, c.GadgetInPalio - PremiVinti.Count(p => p.Tipo == "gadget" && p.IdCampagna == c.Id));
 
-        public object CampaignInfo(SeedCampaign c) => new
+        public object CampaignInfo(SeedCampaign c, string host) => new
         {
             id = c.Id,
             titolo = c.Titolo,
-            img = c.Img,
+            img = Url(host, c.Img),
             registrazioneRichiesta = c.RegistrazioneRichiesta,
             dataPubblicazione = Day(c.Pubblicazione[0]),
             dataFinePubblicazione = EndOfDay(c.Pubblicazione[1]),
             tipoCampagna = c.TipoCampagna,
             regolamento = c.Regolamento,
-            imgInfografica = c.ImgInfografica,
+            imgInfografica = c.ImgInfografica.Select(i => Url(host, i)),
             dataInizioPartecipazione = Day(c.Partecipazione[0]),
             dataFinePartecipazione = EndOfDay(c.Partecipazione[1]),
             livelli = c.Livelli,
             nroDisponibili = GadgetDisponibili(c)
         };
 
-        public object AwardList(SeedCampaign c, int userId) => new
+        public object AwardList(SeedCampaign c, int userId, string host) => new
         {
             sezioni = c.Sezioni.Select(s => new
             {
@@ -206,7 +213,7 @@ namespace EvtaNix.MallService
                     sottotitolo = p.Sottotitolo,
                     punti = p.Punti,
                     descrizione = p.Descrizione,
-                    imgPremio = p.ImgPremio,
+                    imgPremio = Url(host, p.ImgPremio),
                     numSelezionati = Selezioni.Where(x => x.IdUtente == userId && x.IdPremio == p.Id).Sum(x => x.Numero),
                     maxPremiSelezionabili = p.MaxPremiSelezionabili,
                     dataInizioAssegnazione = Day(p.Inizio),
@@ -241,13 +248,13 @@ namespace EvtaNix.MallService
             };
         }
 
-        public object PremioInfo(SeedPremioVinto p) => new
+        public object PremioInfo(SeedPremioVinto p, string host) => new
         {
             idCampagna = p.IdCampagna,
             campagna = Campaign(p.IdCampagna)?.Titolo,
             titolo = p.Titolo,
             descrizione = p.Descrizione,
-            imgPremio = p.ImgPremio,
+            imgPremio = Url(host, p.ImgPremio),
             codRitiro = p.CodRitiro,
             timeVincita = DateTimeString(Started.Date.AddDays(p.Vincita).AddHours(10)),
             timeRitiro = p.Ritiro == null ? null : DateTimeString(Started.Date.AddDays(p.Ritiro.Value).AddHours(16)),
@@ -263,14 +270,14 @@ namespace EvtaNix.MallService
         /// <summary>
         /// Delivery statistics: one row per prize title of a campaign, counting won and delivered.
         /// </summary>
-        public object Statistiche()
+        public object Statistiche(string host)
         {
             var rows = PremiVinti.GroupBy(p => (p.IdCampagna, p.Titolo)).Select(g => new
             {
                 campagna = Campaign(g.Key.IdCampagna)?.Titolo,
                 titolo = g.Key.Titolo,
                 descrizione = g.First().Descrizione,
-                imgPremio = g.First().ImgPremio,
+                imgPremio = Url(host, g.First().ImgPremio),
                 vinti = g.Count(),
                 consegnati = g.Count(p => p.Ritiro != null),
                 nonConsegnati = g.Count(p => p.Ritiro == null),

@@ -23,7 +23,7 @@ namespace App.Tests
         {
             StartApp();
 
-            Assert.NotNull(Device.Find("img_gadget"));
+            Until(() => Find<ImageView>("img_gadget").Drawable is BitmapDrawable);
             Assert.Null(Device.Find("titolo_gadget"));
             Assert.Null(Device.Find("gadgetViewPager"));
             Assert.Null(Device.Find("gadgetPagerIndicator"));

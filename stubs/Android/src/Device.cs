@@ -1,4 +1,4 @@
-// Stands in for the Android platform: the phone itself (UI thread, activity stack, dialogs, screen walk).
+// Stands in for the Android platform: the phone itself (UI thread, activity stack, dialogs, screen layout and walk).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -158,6 +158,26 @@ namespace AndroidStub
 
     /// <summary>The root view now on screen: the top dialog's, else the top activity's.</summary>
     public static View Screen => (View)TopDialog?.Content ?? TopActivity?.Content;
+
+    /// <summary>The phone screen's width in pixels.</summary>
+    public const int ScreenWidth = 1080;
+
+    /// <summary>Measures and lays out the screen at the phone's width, as Android does before drawing.</summary>
+    public static void LayOut()
+    {
+      var root = Screen;
+      if (root == null) return;
+      root.Measure(View.MeasureSpec.MakeMeasureSpec(ScreenWidth, MeasureSpecMode.Exactly), View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified));
+      root.Layout(0, 0, root.MeasuredWidth, root.MeasuredHeight);
+    }
+
+    /// <summary>What the view draws itself (background, OnDraw, DispatchDraw), its children left out.</summary>
+    public static List<string> Drawing(View view)
+    {
+      var canvas = new Android.Graphics.Canvas { ChildrenLeftOut = true };
+      view.Draw(canvas);
+      return canvas.Operations;
+    }
 
     /// <summary>Visible views under <paramref name="root"/> depth-first, with their depth.</summary>
     public static IEnumerable<(View view, int depth)> Walk(View root, int depth = 0)

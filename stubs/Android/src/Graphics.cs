@@ -86,6 +86,8 @@ namespace Android.Graphics
   public partial class Canvas : Java.Lang.Object
   {
     public List<string> Operations { get; } = new List<string>();
+    /// <summary>Set when only a view's own drawing is wanted: view groups then skip their children.</summary>
+    internal bool ChildrenLeftOut { get; set; }
     public void DrawText(string text, float x, float y, Paint paint)
       => Operations.Add(string.Create(System.Globalization.CultureInfo.InvariantCulture, $"text({x:0.#},{y:0.#}) \"{text}\""));
     public void DrawPath(Path path, Paint paint) => Operations.Add($"path {path} {paint?.Color}");

@@ -239,7 +239,41 @@ namespace Android.Views
 
     protected override void DispatchDraw(Canvas canvas)
     {
+      if (canvas.ChildrenLeftOut) return;
       foreach (var c in children) if (c.Visibility == ViewStates.Visible) c.Draw(canvas);
+    }
+
+    /// <summary>
+    /// The children one under another, each as wide as the group (unless its width is fixed) and
+    /// as tall as its fixed height or its own measure; the group wraps them unless its height is exact.
+    /// </summary>
+    protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+    {
+      int width = MeasureSpec.GetSize(widthMeasureSpec), height = 0;
+      foreach (var c in children.Where(c => c.Visibility != ViewStates.Gone))
+      {
+        var lp = c.LayoutParameters;
+        c.Measure(MeasureSpec.MakeMeasureSpec(lp.Width >= 0 ? lp.Width : width, MeasureSpecMode.Exactly),
+          MeasureSpec.MakeMeasureSpec(Math.Max(lp.Height, 0), lp.Height >= 0 ? MeasureSpecMode.Exactly : MeasureSpecMode.Unspecified));
+        height += c.MeasuredHeight;
+      }
+      int size = MeasureSpec.GetSize(heightMeasureSpec);
+      switch (MeasureSpec.GetMode(heightMeasureSpec))
+      {
+        case MeasureSpecMode.Exactly: height = size; break;
+        case MeasureSpecMode.AtMost: height = Math.Min(height, size); break;
+      }
+      SetMeasuredDimension(width, height);
+    }
+
+    protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
+    {
+      int y = 0;
+      foreach (var c in children.Where(c => c.Visibility != ViewStates.Gone))
+      {
+        c.Layout(0, y, c.MeasuredWidth, y + c.MeasuredHeight);
+        y += c.MeasuredHeight;
+      }
     }
 
     public partial class LayoutParams : Java.Lang.Object
