@@ -101,7 +101,7 @@ namespace EvtaNix.ShoppingCenter.Droid
 
 		/// <summary>
 		/// curPage must match a position from CreateFragment; values outside 0 to 2 do nothing, and
-		/// a tab not yet created leaves its field null.
+		/// so does a tab not yet created or already disposed.
 		/// </summary>
 		public void Search(string textToSearch, int curPage)
 		{
@@ -109,17 +109,17 @@ namespace EvtaNix.ShoppingCenter.Droid
 			{
 				case 0:
 					{
-						consegnaPremiAnalyticsPageFragment.Search(textToSearch);
+						consegnaPremiAnalyticsPageFragment?.Search(textToSearch);
 						break;
 					}
 				case 1:
 					{
-						consegnaPremiDaRitirarePageFragment.Search(textToSearch);
+						consegnaPremiDaRitirarePageFragment?.Search(textToSearch);
 						break;
 					}
 				case 2:
 					{
-						consegnaPremiRitiratiPageFragment.Search(textToSearch);
+						consegnaPremiRitiratiPageFragment?.Search(textToSearch);
 						break;
 					}
 			}

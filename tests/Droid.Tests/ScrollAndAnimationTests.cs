@@ -81,7 +81,7 @@ namespace Droid.Tests
         }
 
         [Fact]
-        public void ScrollHelper_BeforeApi23_FollowsAViewIntoANewTree()
+        public void ScrollHelper_BeforeApi23_FollowsAViewIntoANewTree_UntilDisposed()
         {
             Build.VERSION.SdkInt = BuildVersionCodes.LollipopMr1;
             var view = new ScrollView(ctx);
@@ -94,7 +94,13 @@ namespace Droid.Tests
             view.ScrollTo(0, 40);
 
             Assert.False(old.IsAlive);
-            Assert.Equal("change 0->40", events[0]);
+            Assert.Equal(new[] { "change 0->40" }, events);
+
+            // Once disposed, the helper has let go of the view: no callback reaches it.
+            helper.DisposeEx();
+            view.Layout(0, 0, 20, 20);
+            view.ScrollTo(0, 90);
+            Assert.Equal(new[] { "change 0->40" }, events);
         }
 
         [Fact]

@@ -186,11 +186,15 @@ namespace ShoppingCenter.Tests
         public async Task RequiredParams_CarryAppDeviceTokenAndUserPhone()
         {
             await using var env = await TestEnv.StartAsync(TestEnv.Cliente, TestEnv.ClientePwd);
+            TUser.SharedInstance.Phone = "+39" + TestEnv.Cliente;
             string query = DataService.GetRequiredParams();
+            var values = System.Web.HttpUtility.ParseQueryString(query.Substring(1));
 
-            Assert.StartsWith("?appId=app-id&appSecret=app-secret&appVersione=3.2.0 (42)", query);
-            Assert.Contains("&deviceId=" + EvtaNix.ShoppingCenter.Libs.Utils.GenToken("device-token", "salt") + "&", query);
-            Assert.EndsWith("&cellulare=" + TestEnv.Cliente, query);
+            Assert.StartsWith("?appId=app-id&appSecret=app-secret&appVersione=", query);
+            Assert.Equal("3.2.0 (42)", values["appVersione"]);
+            Assert.Equal(EvtaNix.ShoppingCenter.Libs.Utils.GenToken("device-token", "salt"), values["deviceId"]);
+            Assert.Equal("Pixel 7 & Co", values["deviceInfo"]);
+            Assert.Equal("+39" + TestEnv.Cliente, values["cellulare"]);
         }
 
         [Fact]

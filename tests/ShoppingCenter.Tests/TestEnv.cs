@@ -82,7 +82,7 @@ namespace ShoppingCenter.Tests
             public string DeviceToken => "device-token";
             public string Salt => "salt";
             public string RadioStreamUrl => "";
-            public string DeviceInfo => "phone";
+            public string DeviceInfo => "Pixel 7 & Co";
             public string DeviceVersion => "14";
             public string BuildProjectPath => "";
             public void SubscriptionMarketingNotification(bool isOn) { }

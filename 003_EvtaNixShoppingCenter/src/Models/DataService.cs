@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Net;
 using System.Threading.Tasks;
 using EvtaNix.Libs.Core;
 
@@ -84,13 +85,13 @@ namespace EvtaNix.ShoppingCenter.Models
 		}
 
         /// <summary>
-        /// Query string for requests, beginning with "?". The deviceId sent is the token built from
-        /// DeviceToken and Salt, not the raw token.
+        /// Query string for requests, beginning with "?", each value URL-encoded. The deviceId sent
+        /// is the token built from DeviceToken and Salt, not the raw token.
         /// </summary>
         public static string GetRequiredParams()
         {
             var tokenDevice = Libs.Utils.GenToken(ApplicationManager.SharedCallback.DeviceToken, ApplicationManager.SharedCallback.Salt);
-            return "?appId=" + ApplicationManager.SharedCallback.AppIdentifier + "&appSecret=" + ApplicationManager.SharedCallback.AppSecret + "&appVersione=" + ApplicationManager.FullVersion + "&so=" + OS + "&deviceId=" + tokenDevice + "&deviceInfo=" + ApplicationManager.SharedCallback.DeviceInfo + "&soVersione=" + ApplicationManager.SharedCallback.DeviceVersion + "&id_kumulos=" + ApplicationManager.Preferences.GetPrefString("NotificationUserID", "") + "&cellulare=" + TUser.SharedInstance.Phone;
+            return "?appId=" + WebUtility.UrlEncode(ApplicationManager.SharedCallback.AppIdentifier) + "&appSecret=" + WebUtility.UrlEncode(ApplicationManager.SharedCallback.AppSecret) + "&appVersione=" + WebUtility.UrlEncode(ApplicationManager.FullVersion) + "&so=" + WebUtility.UrlEncode(OS) + "&deviceId=" + WebUtility.UrlEncode(tokenDevice) + "&deviceInfo=" + WebUtility.UrlEncode(ApplicationManager.SharedCallback.DeviceInfo) + "&soVersione=" + WebUtility.UrlEncode(ApplicationManager.SharedCallback.DeviceVersion) + "&id_kumulos=" + WebUtility.UrlEncode(ApplicationManager.Preferences.GetPrefString("NotificationUserID", "")) + "&cellulare=" + WebUtility.UrlEncode(TUser.SharedInstance.Phone);
         }
     }
 }

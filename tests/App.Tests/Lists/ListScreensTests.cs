@@ -134,6 +134,11 @@ namespace App.Tests.Lists
 
             Type("txtSearch", "");
             Assert.Equal(new[] { "Borraccia termica", "Biglietti cinema" }, Premi());
+
+            // A search that reaches the adapter after its statistics tab was disposed does nothing.
+            var adapter = (ConsegnaPremiPagerAdapter)One<ViewPager2>(Resource.Id.viewPager).Adapter;
+            adapter.DisposeEx();
+            adapter.Search("pre-2", 0);
         }
 
         [Fact]

@@ -45,7 +45,8 @@ namespace EvtaNix.Libs.Droid
             {
                 if(player != null)
                 {
-                    player.Stop();
+                    if(player.IsPlaying)
+                        player.Stop();
                     player.Release();
                     player = null;
                 }

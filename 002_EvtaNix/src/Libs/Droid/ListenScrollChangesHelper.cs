@@ -38,11 +38,13 @@ namespace EvtaNix.Libs.Droid
         #region Public methods
 
         /// <summary>
-        /// After this call, both listener fields are null and the inner listeners lose their owner,
-        /// so callbacks that still fire would fail on the null owner.
+        /// Detaches every registered view first, so no callback reaches the inner listeners once
+        /// they have lost their owner.
         /// </summary>
         public void DisposeEx()
         {
+            Clear();
+
             mObserverOnScrollChangedListener?.DisposeEx();
             mObserverOnScrollChangedListener = null;
 
@@ -262,11 +264,13 @@ namespace EvtaNix.Libs.Droid
 
                 // A view's tree observer can change after layout, for example when it is attached
                 // to another window. The shared listener is moved so scroll events keep arriving
-                // from the current tree.
+                // from the current tree; the new tree may already hold it, handed over from the
+                // old one, so it is removed there first and stays registered once.
                 if (item.Observer != view.ViewTreeObserver)
                 {
                     SafeRemoveOnScrollChangeListener(item.Observer, owner.mObserverOnScrollChangedListener);
                     item.Observer = view.ViewTreeObserver;
+                    SafeRemoveOnScrollChangeListener(item.Observer, owner.mObserverOnScrollChangedListener);
                     SafeAddOnScrollChangeListener(item.Observer, owner.mObserverOnScrollChangedListener);
                 }
             }

@@ -115,6 +115,7 @@ public class TImageView : ImageView
         try
         {
             ImageCallback?.OnImageLoadStarted();
+            loading = true;
             // Downloads are kept in the disk cache only and count as fresh for one day.
             await ImageService.Instance.LoadUrl(url, TimeSpan.FromDays(1))
                 .WithCache(Cache.CacheType.Disk)
@@ -150,6 +151,7 @@ public class TImageView : ImageView
         try
         {
             ImageCallback?.OnImageLoadStarted();
+            loading = true;
             await ImageService.Instance.LoadFileFromApplicationBundle(filePath)
                 .Success(() =>
                 {
