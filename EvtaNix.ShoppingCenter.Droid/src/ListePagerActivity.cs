@@ -11,7 +11,6 @@ using EvtaNix.Libs.Droid;
 using EvtaNix.ShoppingCenter.Droid.Adapters;
 using EvtaNix.ShoppingCenter.Droid.Features.Prenotazione.Adapters;
 using EvtaNix.Utils;
-using X = EvtaNix.ShoppingCenter.Droid.Resource;
 
 namespace EvtaNix.ShoppingCenter.Droid
 {
@@ -43,40 +42,40 @@ namespace EvtaNix.ShoppingCenter.Droid
         {
             base.Initialize();
 
-            SetContentView(X.Layout.activity_liste_pager);
-            viewPager = FindViewById<ViewPager2>(X.Id.viewPager);
-            btnTabs = new Button[] { FindViewById<Button>(X.Id.btnTab0), FindViewById<Button>(X.Id.btnTab1), FindViewById<Button>(X.Id.btnTab2) };
-            btnRefresh = FindViewById<Button>(X.Id.btnRefresh);
-            txtSearch = FindViewById<EditText>(X.Id.txtSearch);
+            SetContentView(Resource.Layout.activity_liste_pager);
+            viewPager = FindViewById<ViewPager2>(Resource.Id.viewPager);
+            btnTabs = new Button[] { FindViewById<Button>(Resource.Id.btnTab0), FindViewById<Button>(Resource.Id.btnTab1), FindViewById<Button>(Resource.Id.btnTab2) };
+            btnRefresh = FindViewById<Button>(Resource.Id.btnRefresh);
+            txtSearch = FindViewById<EditText>(Resource.Id.txtSearch);
 
             int[] tabs;
             switch (Intent?.GetStringExtra(EXTRA_PAGER))
             {
                 case PAGER_PROGRESSI:
-                    SetToolBar(GetString(X.String.txt_progressi), null, true);
+                    SetToolBar(GetString(Resource.String.txt_progressi), null, true);
                     var progressi = new LoyaltyProgressiPagerAdapter(this, CampaignId(TCampaign.TipoCampagnaEnum.Loyalty));
                     progressi.OnScrollStart += Pager_OnScrollStart;
                     progressi.OnScrollStop += Pager_OnScrollStop;
                     (pagerAdapter, refresh, disposeAdapter) = (progressi, progressi.Refresh, progressi.DisposeEx);
-                    tabs = new int[] { X.String.txt_tab_risultati, X.String.txt_tab_da_ritirare, X.String.txt_tab_ritirati };
+                    tabs = new int[] { Resource.String.txt_tab_risultati, Resource.String.txt_tab_da_ritirare, Resource.String.txt_tab_ritirati };
                     break;
                 case PAGER_CONSEGNA:
-                    SetToolBar(GetString(X.String.txt_consegna_premi), null, true);
+                    SetToolBar(GetString(Resource.String.txt_consegna_premi), null, true);
                     var consegna = new ConsegnaPremiPagerAdapter(this);
                     consegna.OnScrollStart += Pager_OnScrollStart;
                     consegna.OnScrollStop += Pager_OnScrollStop;
                     (pagerAdapter, refresh, disposeAdapter) = (consegna, consegna.Refresh, consegna.DisposeEx);
-                    tabs = new int[] { X.String.txt_tab_statistiche, X.String.txt_tab_da_consegnare, X.String.txt_tab_consegnati };
+                    tabs = new int[] { Resource.String.txt_tab_statistiche, Resource.String.txt_tab_da_consegnare, Resource.String.txt_tab_consegnati };
                     txtSearch.Visibility = ViewStates.Visible;
                     break;
                 case PAGER_PRENOTAZIONI:
-                    SetToolBar(GetString(X.String.txt_prenotazioni), null, true);
+                    SetToolBar(GetString(Resource.String.txt_prenotazioni), null, true);
                     var prenotazioni = new PrenotazioneStoricoPagerAdapter(this, CampaignId(TCampaign.TipoCampagnaEnum.Prenotazione));
                     (pagerAdapter, refresh, disposeAdapter) = (prenotazioni, prenotazioni.Refresh, prenotazioni.DisposeEx);
-                    tabs = new int[] { X.String.txt_tab_da_ritirare, X.String.txt_tab_ritirati };
+                    tabs = new int[] { Resource.String.txt_tab_da_ritirare, Resource.String.txt_tab_ritirati };
                     break;
                 default:
-                    SetToolBar(GetString(X.String.txt_catalogo_premi), null, true);
+                    SetToolBar(GetString(Resource.String.txt_catalogo_premi), null, true);
                     TCampaign campaign = TMallManager.GetStoredCampaignForMall(TMallManager.MallId, TCampaign.TipoCampagnaEnum.Loyalty);
                     // Upcoming awards get their tab while the campaign has not ended.
                     TDateTime fine = ValidateUtils.TDateTimeFromString(campaign?.Info?.dataFinePartecipazione, new string[] { "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd" });
@@ -84,8 +83,8 @@ namespace EvtaNix.ShoppingCenter.Droid
                     var premi = new LoyaltyPremiPagerAdapter(this, campaign?.Id ?? 0, prossimiEnabled);
                     (pagerAdapter, refresh, disposeAdapter) = (premi, premi.Refresh, premi.DisposeEx);
                     tabs = prossimiEnabled
-                        ? new int[] { X.String.txt_tab_attivi, X.String.txt_tab_prossimi, X.String.txt_tab_scaduti }
-                        : new int[] { X.String.txt_tab_attivi, X.String.txt_tab_scaduti };
+                        ? new int[] { Resource.String.txt_tab_attivi, Resource.String.txt_tab_prossimi, Resource.String.txt_tab_scaduti }
+                        : new int[] { Resource.String.txt_tab_attivi, Resource.String.txt_tab_scaduti };
                     break;
             }
 

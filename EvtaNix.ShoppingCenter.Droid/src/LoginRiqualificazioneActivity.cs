@@ -19,7 +19,6 @@ using EvtaNix.ShoppingCenter.Models;
 using EvtaNix.UI;
 using EvtaNix.Utils;
 using Plugin.CurrentActivity;
-using X = EvtaNix.ShoppingCenter.Droid.Resource;
 
 namespace EvtaNix.ShoppingCenter.Droid
 {
@@ -45,20 +44,20 @@ namespace EvtaNix.ShoppingCenter.Droid
         {
             base.Initialize();
 
-            SetContentView(X.Layout.activity_login_riqualificazione);
-            SetToolBar(GetString(X.String.txt_login_consensi), null, true);
+            SetContentView(Resource.Layout.activity_login_riqualificazione);
+            SetToolBar(GetString(Resource.String.txt_login_consensi), null, true);
 
             // The toolbar back button is hidden, and OnBackPressed does nothing, so the user can
             // leave only by saving.
             btnActionBarLeftButton.Visibility = ViewStates.Invisible;
-            btnPrivacy = FindViewById<Button>(X.Id.btnPrivacy);
-            marketingContainer = FindViewById<LinearLayout>(X.Id.marketingContainer);
-            ckMarketing = FindViewById<CheckBox>(X.Id.ckMarketing);
-            profilazioneContainer = FindViewById<LinearLayout>(X.Id.profilazioneContainer);
-            ckProfilazione = FindViewById<CheckBox>(X.Id.ckProfilazione);
-            btnSave = FindViewById<Button>(X.Id.btnSave);
-            txtMarketing = FindViewById<TextView>(X.Id.txtMarketing);
-            txtProfilazione = FindViewById<TextView>(X.Id.txtProfilazione);
+            btnPrivacy = FindViewById<Button>(Resource.Id.btnPrivacy);
+            marketingContainer = FindViewById<LinearLayout>(Resource.Id.marketingContainer);
+            ckMarketing = FindViewById<CheckBox>(Resource.Id.ckMarketing);
+            profilazioneContainer = FindViewById<LinearLayout>(Resource.Id.profilazioneContainer);
+            ckProfilazione = FindViewById<CheckBox>(Resource.Id.ckProfilazione);
+            btnSave = FindViewById<Button>(Resource.Id.btnSave);
+            txtMarketing = FindViewById<TextView>(Resource.Id.txtMarketing);
+            txtProfilazione = FindViewById<TextView>(Resource.Id.txtProfilazione);
 
             btnPrivacy.PaintFlags = PaintFlags.UnderlineText | PaintFlags.AntiAlias;
         }
@@ -196,7 +195,7 @@ namespace EvtaNix.ShoppingCenter.Droid
             TUser.SharedInstance.SaveToDB();
             // Tag 101 ties this confirmation to OnAlertDismiss, which moves on only once the user
             // closes it.
-            ShowAlert(GetString(X.String.msg_login_modifiche_effettute), 101, "", "", 18);
+            ShowAlert(GetString(Resource.String.msg_login_modifiche_effettute), 101, "", "", 18);
         }
 
         public override void OnAlertDismiss(int tag)
@@ -214,7 +213,7 @@ namespace EvtaNix.ShoppingCenter.Droid
             if (intent != null)
             {
                 StartActivity(intent);
-                OverridePendingTransition(X.Animation.scale_up, Android.Resource.Animation.FadeOut);
+                OverridePendingTransition(Resource.Animation.scale_up, Android.Resource.Animation.FadeOut);
             }
         }
 

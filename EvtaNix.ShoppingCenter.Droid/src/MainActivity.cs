@@ -11,7 +11,6 @@ using EvtaNix.Libs.Models.UI;
 using EvtaNix.ShoppingCenter.Droid.Fragments;
 using EvtaNix.ShoppingCenter.Features.Home;
 using EvtaNix.ShoppingCenter.Http.Models;
-using X = EvtaNix.ShoppingCenter.Droid.Resource;
 
 namespace EvtaNix.ShoppingCenter.Droid
 {
@@ -48,20 +47,20 @@ namespace EvtaNix.ShoppingCenter.Droid
         {
             base.Initialize();
 
-            SetContentView(X.Layout.activity_home);
-            Title = GetString(X.String.app_name);
-            txtNomeUser = FindViewById<TextView>(X.Id.txtNomeUser);
-            loginContainer = FindViewById<LinearLayout>(X.Id.loginContainer);
-            edtPhone = FindViewById<EditText>(X.Id.edtPhone);
-            edtPassword = FindViewById<EditText>(X.Id.edtPassword);
-            btnLogin = FindViewById<Button>(X.Id.btnLogin);
-            btnLuogo = FindViewById<Button>(X.Id.btnLuogo);
-            txtLuogo = FindViewById<TextView>(X.Id.txtLuogo);
-            btnCatalogoPremi = FindViewById<Button>(X.Id.btnCatalogoPremi);
-            btnProgressi = FindViewById<Button>(X.Id.btnProgressi);
-            btnConsegnaPremi = FindViewById<Button>(X.Id.btnConsegnaPremi);
-            btnPrenotazioni = FindViewById<Button>(X.Id.btnPrenotazioni);
-            gadgetContainer = FindViewById<LinearLayout>(X.Id.gadgetContainer);
+            SetContentView(Resource.Layout.activity_home);
+            Title = GetString(Resource.String.app_name);
+            txtNomeUser = FindViewById<TextView>(Resource.Id.txtNomeUser);
+            loginContainer = FindViewById<LinearLayout>(Resource.Id.loginContainer);
+            edtPhone = FindViewById<EditText>(Resource.Id.edtPhone);
+            edtPassword = FindViewById<EditText>(Resource.Id.edtPassword);
+            btnLogin = FindViewById<Button>(Resource.Id.btnLogin);
+            btnLuogo = FindViewById<Button>(Resource.Id.btnLuogo);
+            txtLuogo = FindViewById<TextView>(Resource.Id.txtLuogo);
+            btnCatalogoPremi = FindViewById<Button>(Resource.Id.btnCatalogoPremi);
+            btnProgressi = FindViewById<Button>(Resource.Id.btnProgressi);
+            btnConsegnaPremi = FindViewById<Button>(Resource.Id.btnConsegnaPremi);
+            btnPrenotazioni = FindViewById<Button>(Resource.Id.btnPrenotazioni);
+            gadgetContainer = FindViewById<LinearLayout>(Resource.Id.gadgetContainer);
 
             NomeUser = new TextViewLabel(txtNomeUser);
             viewModel = new HomePageViewModel(this, this);
@@ -79,7 +78,7 @@ namespace EvtaNix.ShoppingCenter.Droid
             if (intent != null)
             {
                 StartActivity(intent);
-                OverridePendingTransition(X.Animation.scale_up, Android.Resource.Animation.FadeOut);
+                OverridePendingTransition(Resource.Animation.scale_up, Android.Resource.Animation.FadeOut);
             }
         }
 
