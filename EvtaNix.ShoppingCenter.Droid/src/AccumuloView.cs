@@ -171,19 +171,19 @@ namespace EvtaNix.ShoppingCenter.Droid
             // Circles are as tall as the bar, and the joining band is half the bar height,
             // centred. Example: density 2 gives a 16px bar, radius 8, and a band from y 4 to y 12.
             var radius = rectF.Height() / 2.0f;
-            var callWidth = rectF.Height() / 2.0f;
-            var callStart = rectF.Top + (rectF.Height() / 2.0f) - callWidth / 2.0f;
+            var bandHeight = rectF.Height() / 2.0f;
+            var bandTop = rectF.Top + (rectF.Height() / 2.0f) - bandHeight / 2.0f;
             // Spacing between threshold centres. The first centre sits at radius and the last at
             // width minus radius.
-            var callSep = (rectF.Width() - radius * 2.0f) / (Values.Count - 1);
+            var stepWidth = (rectF.Width() - radius * 2.0f) / (Values.Count - 1);
 
             if (backgroundPath != null)
                 backgroundPath.Dispose();
             backgroundPath = new Path();
-            backgroundPath.AddRect(rectF.Left + radius, callStart, rectF.Right - radius, callStart + callWidth, Path.Direction.Cw);
+            backgroundPath.AddRect(rectF.Left + radius, bandTop, rectF.Right - radius, bandTop + bandHeight, Path.Direction.Cw);
             for (int i = 0; i < Values.Count; i++)
             {
-                backgroundPath.AddCircle(rectF.Left + callSep * i + (radius), rectF.CenterY(), radius, Path.Direction.Cw);
+                backgroundPath.AddCircle(rectF.Left + stepWidth * i + (radius), rectF.CenterY(), radius, Path.Direction.Cw);
             }
 
             if (foregroundPath != null)
@@ -196,10 +196,10 @@ namespace EvtaNix.ShoppingCenter.Droid
                 // Stopping on an exact match keeps the next segment empty.
                 if (CurPoints >= Values[i])
                 {
-                    foregroundPath.AddCircle(rectF.Left + callSep * i + (radius), rectF.CenterY(), radius, Path.Direction.Cw);
+                    foregroundPath.AddCircle(rectF.Left + stepWidth * i + (radius), rectF.CenterY(), radius, Path.Direction.Cw);
                     if (i > 0)
                     {
-                        foregroundPath.AddRect(rectF.Left + callSep * (i - 1) + (radius), callStart, rectF.Left + (radius) + callSep * i, callStart + callWidth, Path.Direction.Cw);
+                        foregroundPath.AddRect(rectF.Left + stepWidth * (i - 1) + (radius), bandTop, rectF.Left + (radius) + stepWidth * i, bandTop + bandHeight, Path.Direction.Cw);
                     }
 
                     if (CurPoints == Values[i])
@@ -208,10 +208,10 @@ namespace EvtaNix.ShoppingCenter.Droid
                 else if (i > 0)
                 {
                     // Fraction of the current segment reached. Example: thresholds 100 and 200
-                    // with 150 points fill half of callSep. The divisor is never zero here,
+                    // with 150 points fill half of stepWidth. The divisor is never zero here,
                     // because Values[i-1] <= CurPoints < Values[i].
-                    float w2 = ((CurPoints - Values[i - 1]) * callSep) / (Values[i] - Values[i - 1]);
-                    foregroundPath.AddRect(rectF.Left + callSep * (i - 1) + (radius), callStart, rectF.Left + (radius) + callSep * (i - 1) + w2, callStart + callWidth, Path.Direction.Cw);
+                    float partialWidth = ((CurPoints - Values[i - 1]) * stepWidth) / (Values[i] - Values[i - 1]);
+                    foregroundPath.AddRect(rectF.Left + stepWidth * (i - 1) + (radius), bandTop, rectF.Left + (radius) + stepWidth * (i - 1) + partialWidth, bandTop + bandHeight, Path.Direction.Cw);
 
                     break;
                 }

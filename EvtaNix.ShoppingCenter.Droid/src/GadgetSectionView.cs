@@ -51,16 +51,16 @@ namespace EvtaNix.ShoppingCenter.Droid
         /// </summary>
         public static GadgetSectionView NewInstance(PageBase owner)
         {
-            GadgetSectionView fragment = new GadgetSectionView(owner);
-            fragment.Owner = owner;
+            GadgetSectionView view = new GadgetSectionView(owner);
+            view.Owner = owner;
 
-            return fragment;
+            return view;
         }
 
         void Initialize(IAttributeSet attrs = null)
         {
             // Inflated with this as root, so the lookups below search this view's own children.
-            var v = Inflate(Context, ShoppingCenter.Droid.Resource.Layout.item_gadget, this);
+            Inflate(Context, ShoppingCenter.Droid.Resource.Layout.item_gadget, this);
             img_gadget = FindViewById<ProgressImageView>(ShoppingCenter.Droid.Resource.Id.img_gadget);
             titolo_gadget = FindViewById<TextView>(ShoppingCenter.Droid.Resource.Id.titolo_gadget);
             sottotitolo_gadget = FindViewById<TextView>(ShoppingCenter.Droid.Resource.Id.sottotitolo_gadget);

@@ -36,13 +36,13 @@ namespace EvtaNix.ShoppingCenter.Implementation
             {
                 premioItem = item.Premio;
             }
-            else if (contentItem is PremioSingoloItem item1)
+            else if (contentItem is PremioSingoloItem singoloItem)
             {
-                premioItem = item1.Premio;
+                premioItem = singoloItem.Premio;
             }
-            else if (contentItem is PremioSingoloCashbackItem item2)
+            else if (contentItem is PremioSingoloCashbackItem cashbackItem)
             {
-                premioItem = item2.Premio;
+                premioItem = cashbackItem.Premio;
             }
             
             // The "N.<number> - " prefix is added only to single-content rows with a positive draw

@@ -57,7 +57,7 @@ namespace EvtaNix.ShoppingCenter.Managers
         /// Requires a non-null premioVinto with Info set, and must not be called after DisposeEx,
         /// which clears the updater.
         /// </summary>
-        public void UpdateLayout(TPremioVinto premioVinto, TipoVisualizzazionePremioVintoEnum tipoVisualizzazione, Single scaleFactory)
+        public void UpdateLayout(TPremioVinto premioVinto, TipoVisualizzazionePremioVintoEnum tipoVisualizzazione, Single scaleFactor)
         {
             this.updater.SetNomePremio(premioVinto.Info.titolo);
             this.updater.SetDescrizione(premioVinto.Info.descrizione);
@@ -114,7 +114,7 @@ namespace EvtaNix.ShoppingCenter.Managers
                     // The QR side is 180 scaled by the display factor and rounded to the nearest
                     // integer, e.g. 180 * 2.5 = 450 pixels. Convert.ToInt32 throws
                     // OverflowException if the product is out of Int32 range.
-                    this.updater.SetQRCodeImage(true, EvtaNix.ShoppingCenter.Libs.Utils.CreateQRCodeFromString(premioVinto.Info.codRitiro, Convert.ToInt32(180 * scaleFactory)));
+                    this.updater.SetQRCodeImage(true, EvtaNix.ShoppingCenter.Libs.Utils.CreateQRCodeFromString(premioVinto.Info.codRitiro, Convert.ToInt32(180 * scaleFactor)));
                     break;
 
                 case TipoVisualizzazionePremioVintoEnum.Ritirato:

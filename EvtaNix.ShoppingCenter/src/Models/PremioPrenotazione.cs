@@ -40,12 +40,12 @@ namespace EvtaNix.ShoppingCenter.Models
                 {
                     // Accepts either a full timestamp or a date alone.
                     var data = ValidateUtils.TDateTimeFromString(this.DataAssegnazione, new string[]{ "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd" });
-                    DateTime expiry = DateTime.Now;
-                    if (expiry.CompareTo(data.DateTime) > 0)
+                    DateTime now = DateTime.Now;
+                    if (now.CompareTo(data.DateTime) > 0)
                     {
                         return Enums.Partecipazione.Terminata;
                     }
-                    else if(expiry.CompareTo(data.DateTime) < 0)
+                    else if(now.CompareTo(data.DateTime) < 0)
                     {
                         return Enums.Partecipazione.InAttesa;
                     }

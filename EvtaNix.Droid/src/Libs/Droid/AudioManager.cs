@@ -126,11 +126,11 @@ namespace EvtaNix.Libs.Droid
             {
                 player.Reset();
 
-                AudioAttributes aa = new AudioAttributes.Builder()
+                AudioAttributes audioAttributes = new AudioAttributes.Builder()
                 .SetContentType(AudioContentType.Music)
                 .Build();
 
-                player.SetAudioAttributes(aa);
+                player.SetAudioAttributes(audioAttributes);
                 player.SetDataSource(url);
                 // Synchronous Prepare on a URL waits for the network, so it can block the caller
                 // for a long time.

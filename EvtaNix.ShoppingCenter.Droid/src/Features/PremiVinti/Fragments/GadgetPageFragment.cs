@@ -92,7 +92,7 @@ namespace EvtaNix.ShoppingCenter.Droid.Features.PremiVinti.Fragments
                     response = await TSectionManager.SharedInstance.RequestGadget(campagna.Id);
                 }
             }
-            catch (Exception exx)
+            catch (Exception)
             {
 
             }
@@ -120,13 +120,13 @@ namespace EvtaNix.ShoppingCenter.Droid.Features.PremiVinti.Fragments
                 DisplayMetrics displayMetrics = this.Resources.DisplayMetrics;
                 // The QR code is 180 dp square, turned into pixels for this screen; at density 2.0
                 // that gives 360 px.
-                int dp = Convert.ToInt32(180 * displayMetrics.Density);
+                int qrSize = Convert.ToInt32(180 * displayMetrics.Density);
 
                 // The QR payload is "gadget,<campaign id>,<user code>", which is what staff scan
                 // to hand over the prize to this visitor.
-                byte[] qrCode = EVTANIX.Libs.Utils.CreateQRCodeFromString("gadget" + "," + response.Data[0].Premio.idCampagna + "," + TUser.SharedInstance.CodUtente, Convert.ToInt32(dp));
+                byte[] qrCode = EVTANIX.Libs.Utils.CreateQRCodeFromString("gadget" + "," + response.Data[0].Premio.idCampagna + "," + TUser.SharedInstance.CodUtente, qrSize);
 
-                imgQRCode.SetImageBitmap(DroidUtils.GetBitmapFromBytes(qrCode, dp, dp));
+                imgQRCode.SetImageBitmap(DroidUtils.GetBitmapFromBytes(qrCode, qrSize, qrSize));
 
                 // The image is awaited before the content is revealed, so the scroll view appears
                 // with the prize image already set or replaced by the placeholder.

@@ -34,7 +34,7 @@ namespace EvtaNix.ShoppingCenter.Features.PremiVinti.Models
         {
         }
 
-        public void UpdateLayout(TPremioVinto premioVinto, TipoVisualizzazionePremioVintoEnum tipoVisualizzazione, float scaleFactory)
+        public void UpdateLayout(TPremioVinto premioVinto, TipoVisualizzazionePremioVintoEnum tipoVisualizzazione, float scaleFactor)
         {
 
             // The campaign row is hidden when the campaign name is null or empty.
@@ -96,8 +96,8 @@ namespace EvtaNix.ShoppingCenter.Features.PremiVinti.Models
                     updater.SetTermineRitiro(true, dataTermineString);
                     updater.SetDataRitiro(false, "", "");
 
-                    // The QR side is 180 scaled by scaleFactory and rounded by Convert.ToInt32.
-                    updater.SetQRCodeImage(true, Libs.Utils.CreateQRCodeFromString(premioVinto.Info.codRitiro, Convert.ToInt32(180 * scaleFactory)));
+                    // The QR side is 180 scaled by scaleFactor and rounded by Convert.ToInt32.
+                    updater.SetQRCodeImage(true, Libs.Utils.CreateQRCodeFromString(premioVinto.Info.codRitiro, Convert.ToInt32(180 * scaleFactor)));
 
 
 

@@ -38,7 +38,7 @@ namespace EvtaNix.ShoppingCenter.Features.Prenotazione.Models
         /// premioVinto and premioVinto.Info must be non-null. A value of tipoVisualizzazione
         /// outside the two handled cases sets only the common fields.
         /// </summary>
-        public void UpdateLayout(TPremioVinto premioVinto, Enums.TipoVisualizzazionePremioVintoEnum tipoVisualizzazione, float scaleFactory)
+        public void UpdateLayout(TPremioVinto premioVinto, Enums.TipoVisualizzazionePremioVintoEnum tipoVisualizzazione, float scaleFactor)
 		{
 			// The section heading is hidden when the event date string is null or empty.
 			this.updater.SetNomeSezione(!string.IsNullOrEmpty(premioVinto.Info.dataEventoStr), premioVinto.Info.dataEventoStr);
@@ -103,7 +103,7 @@ namespace EvtaNix.ShoppingCenter.Features.Prenotazione.Models
 					this.updater.SetDataRitiro(false, "", "");
 
 					// genero il qrcode
-					this.updater.SetQRCodeImage(true, Libs.Utils.CreateQRCodeFromString(premioVinto.Info.codRitiro, Convert.ToInt32(180 * scaleFactory)));
+					this.updater.SetQRCodeImage(true, Libs.Utils.CreateQRCodeFromString(premioVinto.Info.codRitiro, Convert.ToInt32(180 * scaleFactor)));
 
 					break;
 
