@@ -68,8 +68,7 @@ namespace EvtaNix.Http
             if (currentCache == null)
                 return "";
             // Both times are UTC, so local clock shifts do not change the computed age.
-            DateTime NowDate = DateTime.Now.ToUniversalTime();
-            TimeSpan diff = NowDate.Subtract(currentCache.Date);
+            TimeSpan diff = DateTime.Now.ToUniversalTime().Subtract(currentCache.Date);
             // With the default 30, a 29.9-minute-old entry is returned. At 30 minutes it is
             // removed, and "" is returned, just as for a miss.
             if (diff.TotalMinutes < CacheLifeMinutes)
@@ -105,8 +104,7 @@ namespace EvtaNix.Http
             {
                 return;
             }
-            int index = cacheList.IndexOf(oldCache);
-            cacheList.RemoveAt(index);
+            cacheList.RemoveAt(cacheList.IndexOf(oldCache));
         }
 
         public class Cache

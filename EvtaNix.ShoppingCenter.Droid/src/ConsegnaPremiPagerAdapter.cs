@@ -25,10 +25,7 @@ namespace EvtaNix.ShoppingCenter.Droid
 
 		#region CONSTRUCTOR
 
-		/// <summary>
-		/// The owner must be a FragmentActivity, or the cast throws.
-		/// </summary>
-		public ConsegnaPremiPagerAdapter(ShoppingCenterPageBase owner) : base((FragmentActivity)owner)
+		public ConsegnaPremiPagerAdapter(ShoppingCenterPageBase owner) : base(owner)
 		{
 		}
 

@@ -12,8 +12,7 @@ namespace EvtaNix.ShoppingCenter.Droid
 
         public static DialogCollectionThankyou Create(Android.Content.Context context)
         {
-            DialogCollectionThankyou dialog = new DialogCollectionThankyou(context);
-            return dialog;
+            return new DialogCollectionThankyou(context);
         }
 
         LinearLayout btnHome;

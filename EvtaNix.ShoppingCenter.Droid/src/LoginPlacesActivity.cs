@@ -52,11 +52,11 @@ namespace EvtaNix.ShoppingCenter.Droid
             autocomplete_fragment.SetPlaceFields(fields);
             
 
-            List<string> countrietypes = new List<string>();
+            List<string> placeTypes = new List<string>();
 
-            countrietypes.Add("locality");
+            placeTypes.Add("locality");
 
-            autocomplete_fragment.SetTypesFilter(countrietypes);
+            autocomplete_fragment.SetTypesFilter(placeTypes);
             
 
             autocomplete_fragment.SetCountries("IT");
@@ -115,8 +115,8 @@ namespace EvtaNix.ShoppingCenter.Droid
         /// </summary>
         public static LatLng CalculateDerivedPosition(LatLng source, double range, double bearing)
         {
-            var latA = Convert.ToDouble(source.Latitude) * DegreesToRadian;
-            var lonA = Convert.ToDouble(source.Longitude) * DegreesToRadian;
+            var latA = source.Latitude * DegreesToRadian;
+            var lonA = source.Longitude * DegreesToRadian;
             var angularDistance = range / EarthRadiusInKilometers;
             var trueCourse = bearing * DegreesToRadian;
 
@@ -142,17 +142,13 @@ namespace EvtaNix.ShoppingCenter.Droid
             // Moves 20 km west, then 20 km south from that new point, so each corner sits about 20
             // km from the centre on both axes and the box is roughly 40 km per side.
             LatLng point1 = CalculateDerivedPosition(startpoint, 20, 270);
-            LatLng point2 = CalculateDerivedPosition(point1, 20, 180);
-
-            return point2;
+            return CalculateDerivedPosition(point1, 20, 180);
         }
 
         public static LatLng FindTopRightExtent(LatLng startpoint)
         {
             LatLng point1 = CalculateDerivedPosition(startpoint, 20, 90);
-            LatLng point2 = CalculateDerivedPosition(point1, 20, 0);
-
-            return point2;
+            return CalculateDerivedPosition(point1, 20, 0);
         }
     }
 

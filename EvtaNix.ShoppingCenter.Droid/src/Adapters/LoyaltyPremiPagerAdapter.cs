@@ -17,7 +17,7 @@ namespace EvtaNix.ShoppingCenter.Droid.Adapters {
         /// </summary>
         private PremiPageFragment[] fragments = new PremiPageFragment[3]; 
 
-        public LoyaltyPremiPagerAdapter(ShoppingCenterPageBase owner, int campaignId, bool prossimiEnabled) : base((FragmentActivity)owner) {
+        public LoyaltyPremiPagerAdapter(ShoppingCenterPageBase owner, int campaignId, bool prossimiEnabled) : base(owner) {
             this.campaignId = campaignId;
             this.prossimiEnabled = prossimiEnabled;
         }

@@ -55,9 +55,7 @@ namespace EvtaNix.Libs
             return;
          }
 
-         PdfItem pdfItem = new PdfItem(url, pdfStream);
-
-         pdfItems.Add(pdfItem);
+         pdfItems.Add(new PdfItem(url, pdfStream));
       }
 
       /// <summary>
