@@ -33,12 +33,12 @@ namespace EvtaNix.ShoppingCenter
         /// Width divided by height, so a 16:9 image is about 1.78 times as wide as it is tall; a
         /// 320-wide image gets a height of 180.
         /// </summary>
-        public float ImageRatio { get; set; } = 16f/9f; // 1.7777778f
+        public float ImageRatio { get; set; } = 16f/9f;
     }
 
     public class TPromoStyle
     {
-        public float ImageRatio { get; set; } = 16f/9f; // 1.7777778f
+        public float ImageRatio { get; set; } = 16f/9f;
     }
 
     public class TShopStyle
@@ -54,7 +54,7 @@ namespace EvtaNix.ShoppingCenter
         public RGBColor DetailsImageContainerBackground { get; set; }
         public RGBColor DetailsButtonsContainerBackground { get; set; }
         public RGBColor DetailsInfoBarBackground { get; set; }
-        public float DetailsImageRatio { get; set; } = 16f/9f; // 1.7777778f
+        public float DetailsImageRatio { get; set; } = 16f/9f;
     }
 
     public class TWishListStyle

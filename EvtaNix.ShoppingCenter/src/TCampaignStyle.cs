@@ -96,16 +96,16 @@ namespace EvtaNix.ShoppingCenter
                     gradient[0] = CollectionStyle.StatoVerificatoGradient[0];
                     gradient[1] = CollectionStyle.StatoVerificatoGradient[1];
                     break;
-                case TReceipt.StateEnum.InAttesa:           // InAttesa
+                case TReceipt.StateEnum.InAttesa:
                     gradient[0] = CollectionStyle.StatoVerificatoGradient[2];
                     gradient[1] = CollectionStyle.StatoVerificatoGradient[3];
                     break;
-                case TReceipt.StateEnum.NonLeggibile:       // NonLeggibile
+                case TReceipt.StateEnum.NonLeggibile:
                     gradient[0] = CollectionStyle.StatoVerificatoGradient[4];
                     gradient[1] = CollectionStyle.StatoVerificatoGradient[5];
                     break;
                 // The errore pair, at indices 6-7, is used for Annullato.
-                case TReceipt.StateEnum.Annullato:       // Annullato
+                case TReceipt.StateEnum.Annullato:
                     gradient[0] = CollectionStyle.StatoVerificatoGradient[6];
                     gradient[1] = CollectionStyle.StatoVerificatoGradient[7];
                     break;

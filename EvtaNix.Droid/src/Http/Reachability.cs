@@ -21,7 +21,7 @@ namespace EvtaNix.Http
 
                 // Level 23 and above use ActiveNetwork and capabilities, older levels use
                 // ActiveNetworkInfo.
-                if((int)Android.OS.Build.VERSION.SdkInt >= 23)
+                if(Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.M)
                 {
                     var activeNetwork = connectivityManager.ActiveNetwork;
 

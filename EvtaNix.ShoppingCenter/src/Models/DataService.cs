@@ -36,23 +36,23 @@ namespace EvtaNix.ShoppingCenter.Models
 			{
 				return true;
 			}
-			string section = "";
+			string lastModified = "";
 			// Any failure while reading the server's last-modified time counts as stale data.
 			try
 			{
-				section = await TSectionManager.SharedInstance.GetLastModifiedAsync(sectionKey);
+				lastModified = await TSectionManager.SharedInstance.GetLastModifiedAsync(sectionKey);
 			}
 			catch
 			{
 				return true;
 			}
 
-			if (string.IsNullOrEmpty(section))
+			if (string.IsNullOrEmpty(lastModified))
 			{
                 return true;
 			}
 
-			if (DateTime.TryParseExact(section, dateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dateTimeSection))
+			if (DateTime.TryParseExact(lastModified, dateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dateTimeSection))
 			{
                 if (localData != null && DateTime.TryParseExact(localData.LastModified, dateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime datasaved))
                 {
@@ -68,7 +68,7 @@ namespace EvtaNix.ShoppingCenter.Models
                         // Server data is older than the cache, so the cache gets the current UTC
                         // time. This restarts the TTL window and skips the server query until it
                         // runs out.
-                        DBManager.SharedInstance.SaveLocalData(prefKey, DateTime.Now.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss"));
+                        DBManager.SharedInstance.SaveLocalData(prefKey, DateTime.Now.ToUniversalTime().ToString(dateFormat));
                     }
                 }
                 else
